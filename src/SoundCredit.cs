@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SoundCredit : MonoBehaviour {
+
+	public string text1;
+	public string text2;
+	public string link;
+
+	public virtual void Start (){
+		var txt1 = (TextMesh)GetComponent<TextMesh>();
+		txt1.text = text1;
+		txt1.text += "\n";
+		txt1.text += text2;
+	}
+	
+	 
+	/// <summary>
+	/// Opens link on mouse release over this object's collider.
+	/// </summary>
+	public virtual void  OnMouseUp (){
+		Application.OpenURL(link);
+	}
+}

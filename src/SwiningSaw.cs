@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SwiningSaw : MonoBehaviour
+{
+
+	public float rotation = 50;
+	public virtual void Start() //Start = Unity
+	{
+		iTween.RotateBy(gameObject, iTween.Hash(new object[]
+		{
+			"z",
+			360,
+			"easetype",
+			iTween.EaseType.linear,
+			"speed",
+			this.rotation,
+			"looptype",
+			"loop"
+		}));
+	}
+
+	public virtual void Main()
+	{
+	}
+
+}
