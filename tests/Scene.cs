@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Helpers that do the host's part: build objects from components, as a scene holds them.</summary>
+static class Scene
+{
+	public static readonly string[] Build = { "MainMenu", "Menu", "ModeSelect", "Level1", "Level2", "Level3", "Statistics", "GameOver", "SecretLevel", "Controls", "Credits", "More", "GoogleGamesSignIn" };
+
+	/// <summary>Resets the engine with the build list, in the scene of the given index.</summary>
+	public static void Start(int level = 0)
+	{
+		Engine.Reset();
+		Engine.BuildList = Build;
+		if (level == 0) return;
+		Application.LoadLevel(level);
+		Engine.Step();
+	}
+
+	public static GameObject Make(string name, Vector3 position, Vector3 scale, string tag = "Untagged")
+	{
+		var g = new GameObject(name) { tag = tag };
+		g.transform.position = position;
+		g.transform.localScale = scale;
+		return g;
+	}
+
+	public static T Add<T>(GameObject g, Action<T> set = null) where T : Component
+	{
+		var c = g.AddComponent<T>();
+		set?.Invoke(c);
+		return c;
+	}
+
+	/// <summary>A main camera looking down +z, with FadeInOut, as the scenes have it.</summary>
+	public static Camera Camera(float size = 10)
+	{
+		var g = Make("Main Camera", new Vector3(0, 0, -10), Vector3.one, "MainCamera");
+		var cam = g.AddComponent<Camera>();
+		cam.orthographic = true;
+		cam.orthographicSize = size;
+		g.AddComponent<FadeInOut>();
+		return cam;
+	}
+
+	public static void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Engine.Step();
+		Input.SetKey(key, false);
+	}
+
+	public static void Press(string button)
+	{
+		Input.SetButton(button, true);
+		Engine.Step();
+		Input.SetButton(button, false);
+	}
+
+	/// <summary>Moves the mouse over the object through the main camera and clicks button 0.</summary>
+	public static void Click(GameObject g)
+	{
+		Vector3 p = g.transform.position, c = UnityEngine.Camera.main.transform.position;
+		float size = UnityEngine.Camera.main.orthographicSize;
+		Input.SetMousePosition(new Vector3((p.x - c.x) / (2 * size * Screen.width / Screen.height) * Screen.width + Screen.width / 2f, (p.y - c.y) / (2 * size) * Screen.height + Screen.height / 2f));
+		Engine.Step();
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Input.SetMouseButton(0, false);
+		Engine.Step();
+	}
+}
