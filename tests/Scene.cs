@@ -45,6 +45,32 @@ static class Scene
 		return cam;
 	}
 
+	public static AudioClip Clip(string name) => AudioClip.Create(name, 0, 1, 44100, false, false);
+
+	/// <summary>The hero as the levels hold it: turned 270° about x, with its body parts, sounds and footprints.</summary>
+	public static PlayerScript Player(Vector3 at)
+	{
+		var g = Make("Player", at, new Vector3(2, 2, 2), "Player");
+		g.transform.rotation = Quaternion.Euler(270, 0, 0);
+		g.AddComponent<CharacterController>();
+		g.AddComponent<AudioSource>();
+		g.AddComponent<AchievementSender>();
+		var p = g.AddComponent<PlayerScript>();
+		p.walkTrack = Engine.Prefab("Track");
+		p.walkTrack.AddComponent<WalkTrackScript>();
+		GameObject Part(string name, float x)
+		{
+			var part = new GameObject(name);
+			part.transform.parent = g.transform;
+			part.transform.localPosition = new Vector3(x, 0, 0);
+			return part;
+		}
+		p.bodyParts = new BodyBartsController { body = Part("Body", 0), leftArm = Part("LeftArm", -0.5f), rightArm = Part("RightArm", 0.5f),
+			leftEye = Part("LeftEye", -0.2f), rightEye = Part("RightEye", 0.2f), leftLeg = Part("LeftLeg", -0.3f), rightLeg = Part("RightLeg", 0.3f) };
+		p.sounds = new SoundsController { jumpSound = Clip("jump"), landSound = Clip("land"), finishSound = Clip("finish"), deathSound = Clip("death") };
+		return p;
+	}
+
 	public static void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);
