@@ -45,6 +45,28 @@ static class Scene
 		return cam;
 	}
 
+	/// <summary>A menu button as the menus hold it: text, renderer, collider and audio source.</summary>
+	public static Button Button(string text, Vector3 at, Action<Button> set = null)
+	{
+		var g = Make(text, at, new Vector3(30, 4, 1));
+		g.AddComponent<TextMesh>().text = text;
+		g.AddComponent<Renderer>();
+		g.AddComponent<BoxCollider>();
+		g.AddComponent<AudioSource>();
+		var b = g.AddComponent<Button>();
+		b.buttonSound = Clip("click");
+		set?.Invoke(b);
+		return b;
+	}
+
+	/// <summary>Puts the mouse over the world point, through the main camera.</summary>
+	public static void Point(Vector3 p)
+	{
+		Vector3 c = UnityEngine.Camera.main.transform.position;
+		float size = UnityEngine.Camera.main.orthographicSize;
+		Input.SetMousePosition(new Vector3((p.x - c.x) / (2 * size * Screen.width / Screen.height) * Screen.width + Screen.width / 2f, (p.y - c.y) / (2 * size) * Screen.height + Screen.height / 2f));
+	}
+
 	public static AudioClip Clip(string name) => AudioClip.Create(name, 0, 1, 44100, false, false);
 
 	/// <summary>The hero as the levels hold it: turned 270° about x, with its body parts, sounds and footprints.</summary>
@@ -88,9 +110,7 @@ static class Scene
 	/// <summary>Moves the mouse over the object through the main camera and clicks button 0.</summary>
 	public static void Click(GameObject g)
 	{
-		Vector3 p = g.transform.position, c = UnityEngine.Camera.main.transform.position;
-		float size = UnityEngine.Camera.main.orthographicSize;
-		Input.SetMousePosition(new Vector3((p.x - c.x) / (2 * size * Screen.width / Screen.height) * Screen.width + Screen.width / 2f, (p.y - c.y) / (2 * size) * Screen.height + Screen.height / 2f));
+		Point(g.transform.position);
 		Engine.Step();
 		Input.SetMouseButton(0, true);
 		Engine.Step();
