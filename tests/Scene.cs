@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,19 @@ static class Scene
 		p.sounds = new SoundsController { jumpSound = Clip("jump"), landSound = Clip("land"), finishSound = Clip("finish"), deathSound = Clip("death") };
 		return p;
 	}
+
+	/// <summary>Steps frames, giving background work time, until the condition holds.</summary>
+	public static void Until(Func<bool> condition)
+	{
+		for (int i = 0; i < 500 && !condition(); i++)
+		{
+			System.Threading.Thread.Sleep(2);
+			Engine.Step();
+		}
+		Assert.True(condition());
+	}
+
+	public static string[] Texts() => Engine.Drawn.Select(d => d.text).Where(t => t != null).ToArray();
 
 	public static void Press(KeyCode key)
 	{
