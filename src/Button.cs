@@ -212,13 +212,13 @@ public class Button : MonoBehaviour
             }
         }
         // The label starts as "Normal" only when the game was not entered from the menu and Mode
-        // is 1. Otherwise it reads "Arcade", which ChangeLeaderboard does not toggle.
+        // is 1, as the retro board is shown then. Otherwise it reads "Retro".
         if (changeLeaderboard)
         {
             if ((!LoadFromMenu() && GetMode() == 1))
                 textMesh.text = ("Normal");
             else
-                textMesh.text = ("Arcade");
+                textMesh.text = ("Retro");
         }
         if (showGameName)
             textMesh.text = PlayerPrefs.GetString("GameName");

@@ -22,8 +22,8 @@ public class DeviceTextScript : MonoBehaviour {
 	
 	public virtual void DetectInputDevice () {
 		
-		// Only the touch-controls flag is checked, so Controller is never chosen here.
 		if(ShowTouchControls()) inputType = InputType.Mobile;
+		else if(UseController()) inputType = InputType.Controller;
 		else inputType = InputType.Keyboard;
 	}
 	

@@ -5,12 +5,13 @@ using System.Collections;
 public class LevelLoader : MonoBehaviour {
 
 	/// <summary>
-	/// Only fades out and waits one second; theLevel is not used.
+	/// Fades out, waits one second, then loads theLevel.
 	/// </summary>
 	public virtual IEnumerator LoadLevel(int theLevel)
 	{
 		
 		Camera.main.SendMessage("fadeOut");
 		yield return new WaitForSeconds(1);
+		Application.LoadLevel(theLevel);
 	}
 }

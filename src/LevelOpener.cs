@@ -19,8 +19,8 @@ public class LevelOpener : MonoBehaviour {
 		if(GetBestTime() == 0) return;
 		else
 		{
-			// The displayed number is scene index minus 3.
-			var str = "Level " + (Application.loadedLevel-3) + ": ";
+			// As in DataStorage, the first level scene (index 3) shows as level 1.
+			var str = "Level " + (Application.loadedLevel-2) + ": ";
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2, 25, 25), str+GetBestTimeAsString(), guiStyle);	
 		}
 	}
@@ -38,8 +38,10 @@ public class LevelOpener : MonoBehaviour {
 				
 		string hours 	= Mathf.Floor(t/3600).ToString("00");
 		string minutes 	= Mathf.Floor((t%3600)/60).ToString("00");  
-		// Unlike DataStorage, "60" is not capped here.
 		string seconds 	= (t%60).ToString("00");
+
+		// As in DataStorage, a rounded "60" is capped at 59.
+		if(seconds == "60") seconds = "59";
 
 		return hours+":"+minutes+":"+seconds;
 

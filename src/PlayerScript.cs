@@ -594,7 +594,7 @@ public class PlayerScript : MonoBehaviour
 		OpenGroundScript openGroundScript;
 		if (((Component)other).gameObject.tag == "OpenGround")
 		{
-			openGroundScript = (OpenGroundScript)(object)((Component)other).gameObject.GetComponent("OpenGround");
+			openGroundScript = (OpenGroundScript)(object)((Component)other).gameObject.GetComponent("OpenGroundScript");
 			if ((bool)(UnityEngine.Object)openGroundScript)
 			{
 				openGroundScript.OpenGround();

@@ -52,6 +52,19 @@ public class HudTests
 	}
 
 	[Fact]
+	public void LevelBestTimeShownForTwoSeconds()
+	{
+		Scene.Start(3);
+		PlayerPrefs.SetFloat("BestTimeLevel3", 59.7f);
+		new GameObject("Opener").AddComponent<LevelOpener>();
+		Engine.Step();
+		// Numbered and capped as the HUD does: scene 3 is level 1, and a rounded 60 s reads 59.
+		Assert.Equal(new[] { "Level 1: 00:00:59" }, Scene.Texts());
+		Engine.Run(2);
+		Assert.Empty(Scene.Texts());
+	}
+
+	[Fact]
 	public void HudShowsDeathsOutsideClassicModeAndNothingInMenus()
 	{
 		Hud(2);

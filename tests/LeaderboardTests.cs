@@ -78,4 +78,22 @@ public class LeaderboardTests
 		Scene.Until(() => Engine.Log.Exists(l => l.StartsWith("There was an error getting the high score: ")));
 		Assert.Equal(new[] { "Loading..." }, Scene.Texts());
 	}
+
+	[Fact]
+	public void LeaderboardButtonSwitchesBoards()
+	{
+		(HSController hs, ListScript list) = Leaderboard(2, true);
+		Scene.Camera();
+		Button b = Scene.Button("Board", new Vector3(0, 0, 0), x => { x.changeLeaderboard = true; x.leaderboardController = hs; x.createNewButtonObject = false; });
+		Scene.Until(() => Scene.Texts().Length > 1);
+		Assert.Equal("Retro", b.GetComponent<TextMesh>().text);
+		Scene.Click(b.gameObject);
+		Assert.Equal("Normal", b.GetComponent<TextMesh>().text);
+		Scene.Until(() => Scene.Texts().Length == 2);
+		Assert.Equal(new[] { "1. cy", "42" }, Scene.Texts());
+		Engine.Run(1);
+		Scene.Click(b.gameObject);
+		Assert.Equal("Retro", b.GetComponent<TextMesh>().text);
+		Scene.Until(() => Scene.Texts().Length == 4);
+	}
 }
