@@ -237,10 +237,10 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
 					Type ft = f.FieldType;
-					if (f.GetValue(c) != null || f.IsNotSerialized) continue;
+					if (f.GetValue(c) != null || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft == typeof(string)) f.SetValue(c, "");
-					else if (ft == typeof(GUIStyle) || ft.IsClass && !ft.IsAbstract && ft.IsSerializable && ft.Assembly != typeof(object).Assembly
+					else if (ft == typeof(GUIStyle) || ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && ft.Assembly != typeof(object).Assembly
 						&& !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 						f.SetValue(c, Activator.CreateInstance(ft));
 				}

@@ -145,7 +145,7 @@ namespace UnityEngine
 			// As Unity's serializer: public fields only.
 			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (!f.IsNotSerialized) f.SetValue(clone, f.GetValue(this));
+					if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(clone, f.GetValue(this));
 			((Behaviour)clone).enabled = enabled;
 		}
 		public Coroutine StartCoroutine(IEnumerator routine)
