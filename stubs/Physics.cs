@@ -146,7 +146,7 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity);
 
-		/// <summary>The nearest enabled box along the ray; a box holding the origin is not hit.</summary>
+		/// <summary>The nearest enabled box along the ray; a box holding the origin, on its faces too, is not hit.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = default;
@@ -159,7 +159,7 @@ namespace UnityEngine
 				bool inside = true;
 				for (int i = 0; i < 3; i++)
 				{
-					inside &= origin[i] > lo[i] && origin[i] < hi[i];
+					inside &= origin[i] >= lo[i] && origin[i] <= hi[i];
 					if (Math.Abs(d[i]) < 1e-7f)
 					{
 						if (origin[i] < lo[i] || origin[i] > hi[i]) exit = -1;
