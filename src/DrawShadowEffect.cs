@@ -28,6 +28,9 @@ public DrawShadowEffect()
 
 public virtual void Start()
 {
+	if((useBlock == true))
+		SetBlock();
+	SetShadow();
 }
 
 public virtual void SetBlock()

@@ -51,7 +51,8 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		readonly List<Vector3> points = new List<Vector3>();
+		// Two points to begin with, as Unity's.
+		readonly List<Vector3> points = new List<Vector3> { Vector3.zero, Vector3.zero };
 		public float startWidth, endWidth;
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetVertexCount(int count)

@@ -15,6 +15,7 @@ public class iTween : MonoBehaviour
 	float startAt, duration, done;
 	int loop, cycle;
 	EaseType ease;
+	Quaternion axes;
 	readonly float[] from = new float[4], to = new float[4];
 	readonly bool[] mask = new bool[4];
 
@@ -39,13 +40,12 @@ public class iTween : MonoBehaviour
 
 	static void Add(GameObject target, string kind, bool by, Hashtable args)
 	{
-		// A new tween of the same kind takes over from the running one.
-		foreach (iTween old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToArray()) old.End();
 		var t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.by = by;
 		t.args = args;
 		t.local = args["islocal"] is bool b && b;
+		t.axes = t.local ? target.transform.localRotation : target.transform.rotation;
 		t.startAt = Time.time + Number(args, "delay", 0);
 		object e = args["easetype"];
 		t.ease = e is EaseType et ? et : e is string s && Enum.TryParse(s, true, out EaseType parsed) ? parsed : EaseType.linear;
@@ -75,6 +75,8 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		begun = true;
+		// A tween that begins takes over from those of its kind that began before it.
+		foreach (iTween old in gameObject.components.OfType<iTween>().Where(t => t != this && t.kind == kind && t.begun).ToArray()) old.End();
 		Array.Copy(Current(), from, 4);
 		string[] keys = kind == "color" ? new[] { "r", "g", "b", "a" } : new[] { "x", "y", "z" };
 		object whole = args[kind == "scale" ? "scale" : "position"];
@@ -84,7 +86,13 @@ public class iTween : MonoBehaviour
 			to[i] = whole is Vector3 w ? w[i] : Number(args, keys[i], 0);
 			if (kind == "color") to[i] = Mathf.Clamp01(to[i]);
 		}
-		double distance = Math.Sqrt(Enumerable.Range(0, 4).Where(i => mask[i]).Sum(i => Math.Pow(by ? to[i] : to[i] - from[i], 2)));
+		if (by && kind == "move")
+		{
+			// Along the object's own axes as they stood when the tween was asked for.
+			Vector3 d = axes * new Vector3(to[0], to[1], to[2]);
+			for (int i = 0; i < 3; i++) to[i] = d[i];
+		}
+		double distance = Math.Sqrt(Enumerable.Range(0, 4).Where(i => by || mask[i]).Sum(i => Math.Pow(by ? to[i] : to[i] - from[i], 2)));
 		duration = args.ContainsKey("time") ? Number(args, "time", 1) : args.ContainsKey("speed") ? (float)(distance / Number(args, "speed", 1)) : 1;
 	}
 
@@ -123,8 +131,8 @@ public class iTween : MonoBehaviour
 	{
 		var d = new Vector3(to[0], to[1], to[2]) * share;
 		if (kind == "rotate") transform.Rotate(d);
-		else if (local) transform.localPosition += transform.localRotation * d;
-		else transform.position += transform.rotation * d;
+		else if (local) transform.localPosition += d;
+		else transform.position += d;
 	}
 
 	void Set(float p)
