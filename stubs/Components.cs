@@ -53,8 +53,7 @@ namespace UnityEngine
 	{
 		// Two points to begin with, as Unity's.
 		readonly List<Vector3> points = new List<Vector3> { Vector3.zero, Vector3.zero };
-		public float startWidth, endWidth;
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetWidth(float start, float end) { }
 		public void SetVertexCount(int count)
 		{
 			while (points.Count < count) points.Add(Vector3.zero);

@@ -11,10 +11,8 @@ namespace UnityEngine
 	{
 		static readonly HttpClient http = new HttpClient();
 		readonly Task<string> task;
-		public string url { get; }
 		public WWW(string url)
 		{
-			this.url = url;
 			task = url.StartsWith("file://") ? Task.Run(() => File.ReadAllText(new Uri(url).LocalPath)) : Task.Run(() => http.GetStringAsync(url));
 		}
 		public bool isDone => task.IsCompleted;
