@@ -135,11 +135,7 @@ namespace UnityEngine
 			Each("LateUpdate");
 			Drawn.Clear();
 			Rays.Clear();
-			foreach (MonoBehaviour b in Behaviours(true))
-			{
-				GUI.Begin();
-				Call(b, "OnGUI");
-			}
+			Each("OnGUI", GUI.Begin);
 			Camera.current = Camera.main;
 			Each("OnDrawGizmos");
 			Camera.current = null;
@@ -165,9 +161,13 @@ namespace UnityEngine
 		static IEnumerable<MonoBehaviour> Behaviours(bool started) =>
 			Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed && (!started || b.started && b.enabled)).ToArray();
 
-		static void Each(string method)
+		static void Each(string method, Action before = null)
 		{
-			foreach (MonoBehaviour b in Behaviours(true)) Call(b, method);
+			foreach (MonoBehaviour b in Behaviours(true))
+			{
+				before?.Invoke();
+				Call(b, method);
+			}
 		}
 
 		static bool Alive(MonoBehaviour b) => b && b.gameObject.InScene;
