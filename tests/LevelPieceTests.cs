@@ -4,16 +4,6 @@ using Xunit;
 
 public class LevelPieceTests
 {
-	static PlayerScript Walker(int level = 3)
-	{
-		Scene.Start(level);
-		Scene.Camera();
-		Scene.Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
-		PlayerScript p = Scene.Player(Vector3.zero);
-		Engine.Run(0.3f);
-		return p;
-	}
-
 	static GameObject Piece(string tag, Vector3 at)
 	{
 		GameObject g = Scene.Make(tag, at, new Vector3(2, 4, 4), tag);
@@ -33,7 +23,7 @@ public class LevelPieceTests
 	[Fact]
 	public void J11_FinishingALevel()
 	{
-		PlayerScript p = Walker(4);
+		PlayerScript p = Scene.Standing(4);
 		PlayerPrefs.SetInt("Mode", 1);
 		PlayerPrefs.SetInt("Lives", 5);
 		PlayerPrefs.SetFloat("BestTimeLevel4", 100);
@@ -52,7 +42,7 @@ public class LevelPieceTests
 	public void FinishRulesForLastSecretAndEnd()
 	{
 		// A slower run keeps the best time; the last level completes the game.
-		PlayerScript p = Walker(5);
+		PlayerScript p = Scene.Standing(5);
 		PlayerPrefs.SetFloat("BestTimeLevel5", 0.1f);
 		PlayerPrefs.SetInt("Level", 5);
 		p.lastLevel = true;
@@ -63,11 +53,11 @@ public class LevelPieceTests
 		Assert.Equal("Statistics", Application.loadedLevelName);
 
 		// The secret trigger opens the secret level; finishing there goes back to scene 0, no life back.
-		Walker(4);
+		Scene.Standing(4);
 		Piece("SecretLevel", new Vector3(6, -2, 0));
 		Walk(1.5f);
 		Assert.Equal("SecretLevel", Application.loadedLevelName);
-		Walker(8);
+		Scene.Standing(8);
 		PlayerPrefs.SetInt("Lives", 5);
 		Piece("Finish", new Vector3(6, -2, 0));
 		Walk(1.5f);
@@ -76,7 +66,7 @@ public class LevelPieceTests
 		// The End sends the mode's achievement to Game Center and stops the hero.
 		foreach ((int mode, string id) in new[] { (1, "ER001"), (2, "EN001") })
 		{
-			p = Walker(5);
+			p = Scene.Standing(5);
 			PlayerPrefs.SetInt("DeviceUseGameCenter", 1);
 			PlayerPrefs.SetInt("Mode", mode);
 			Piece("End", new Vector3(6, -2, 0));
@@ -86,7 +76,7 @@ public class LevelPieceTests
 		}
 
 		// Pause goes back to scene 0.
-		Walker(5);
+		Scene.Standing(5);
 		Scene.Press("Pause");
 		Engine.Run(1);
 		Assert.Equal(0, Application.loadedLevel);
@@ -96,7 +86,7 @@ public class LevelPieceTests
 	public void J12_LevelPiecesThePlayerUses()
 	{
 		// The spawn door closes once on leaving; a key opens its door; open ground opens.
-		Walker();
+		Scene.Standing();
 		GameObject spawnDoor = Door(-5), keyDoor = Door(30), ground = Door(40);
 		Scene.Add<SpawnScript>(Piece("Respawn", new Vector3(0, -2, 0)), s => s.door = spawnDoor);
 		Scene.Add<KeyScript>(Piece("Key", new Vector3(6, -2, 0)), k => k.door = keyDoor);
@@ -110,7 +100,7 @@ public class LevelPieceTests
 	public void WalkwaysAndJumpPadsChangeTheMove()
 	{
 		// A walkway drifts the standing player and scrolls its texture.
-		PlayerScript p = Walker();
+		PlayerScript p = Scene.Standing();
 		GameObject way = Piece("Walkway", new Vector3(0, -2, 0));
 		way.transform.localScale = new Vector3(100, 4, 4);
 		way.AddComponent<Renderer>();
@@ -127,7 +117,7 @@ public class LevelPieceTests
 			for (int i = 0; i < 60; i++, Engine.Step()) top = System.Math.Max(top, p.transform.position.y);
 			return top;
 		}
-		p = Walker();
+		p = Scene.Standing();
 		float plain = Apex();
 		Scene.Add<Jumppad>(Piece("Jumppad", new Vector3(0, -2, 0)), j => j.jumpSpeed = 50);
 		Engine.Step();
@@ -137,7 +127,7 @@ public class LevelPieceTests
 	[Fact]
 	public void GravityZonesFlipTheHero()
 	{
-		PlayerScript p = Walker();
+		PlayerScript p = Scene.Standing();
 		Scene.Make("Ceiling", new Vector3(0, 10, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
 		GameObject up = Piece("Gravity Up", new Vector3(0, -2, 0));
 		Engine.Run(1);
@@ -152,7 +142,7 @@ public class LevelPieceTests
 	public void PlatformsRespawnersAndPortals()
 	{
 		// A falling platform falls once the player is on it.
-		Walker();
+		Scene.Standing();
 		GameObject platform = Piece("FallingPlattform", new Vector3(0, -2, 0));
 		Scene.Add<FalldownScript>(platform, f => { f.fallDistance = 10; f.fallTime = 1; });
 		Engine.Run(0.4f);
@@ -161,14 +151,14 @@ public class LevelPieceTests
 		Assert.Equal(-12, platform.transform.position.y, 3);
 
 		// Falling out respawns at y 40, keeping x.
-		PlayerScript p = Walker();
+		PlayerScript p = Scene.Standing();
 		Piece("Untagged", new Vector3(6, -2, 0)).AddComponent<RespawnAfterFall>();
 		Walk(0.2f);
 		Assert.InRange(p.transform.position.y, 38, 40);
 		Assert.InRange(p.transform.position.x, 4, 8);
 
 		// A portal sends the player to its end, and vanishes when asked.
-		p = Walker();
+		p = Scene.Standing();
 		GameObject a = Piece("Portal", new Vector3(6, -2, 0)), b = Piece("Portal", new Vector3(50, 20, 0));
 		a.AddComponent<SizeOnTrigger>();
 		GameObject hole = Engine.Prefab("Hole");

@@ -4,16 +4,6 @@ using Xunit;
 
 public class PlayerTests
 {
-	static PlayerScript OnGround(int level = 3)
-	{
-		Scene.Start(level);
-		Scene.Camera();
-		Scene.Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
-		PlayerScript p = Scene.Player(new Vector3(0, 0, 0));
-		Engine.Run(0.5f);
-		return p;
-	}
-
 	static bool Played(PlayerScript p, string clip) => p.audio.played.Any(c => c.name == clip);
 
 	[Fact]
@@ -23,7 +13,7 @@ public class PlayerTests
 		PlayerPrefs.SetInt("DeviceUseGameCenter", 1);
 		Camera cam = Scene.Camera();
 		Scene.Add<BackgroundChange>(cam.gameObject, b => b.colors = new[] { Color.red, Color.blue });
-		Scene.Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
+		Scene.Ground();
 		PlayerScript p = Scene.Player(new Vector3(0, 10, 0));
 		Transform t = p.transform;
 
@@ -75,7 +65,7 @@ public class PlayerTests
 		{
 			Scene.Start(level);
 			Scene.Camera();
-			Scene.Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
+			Scene.Ground();
 			PlayerScript p = Scene.Player(Vector3.zero);
 			p.introController.useIntro = true;
 			p.introController.introTime = 1;
@@ -95,7 +85,7 @@ public class PlayerTests
 		Scene.Camera();
 		foreach ((string tag, float x) in new[] { ("ArrowLeft", 0f), ("ArrowRight", 0.2f), ("ArrowUp", 0.9f) })
 			Scene.Add<GUITexture>(Scene.Make(tag, new Vector3(x, 0.1f, 0), Vector3.one, tag), a => a.pixelInset = new Rect(0, 0, 100, 100));
-		Scene.Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
+		Scene.Ground();
 		PlayerScript p = Scene.Player(Vector3.zero);
 		Engine.Run(0.5f);
 		Input.SetTouches(new Touch { position = new Vector2(0.2f * 1280 + 50, 72 + 50), phase = TouchPhase.Stationary });
@@ -116,7 +106,7 @@ public class PlayerTests
 	[Fact]
 	public void J10_DeathsLivesAndGameOver()
 	{
-		PlayerScript p = OnGround(4);
+		PlayerScript p = Scene.Standing(4);
 		PlayerPrefs.SetInt("Mode", 1);
 		PlayerPrefs.SetInt("Lives", 10);
 		Input.SetAxis("Horizontal", 1);
@@ -132,7 +122,7 @@ public class PlayerTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Deaths"));
 
 		// The last life wipes the save and loads GameOver.
-		p = OnGround(4);
+		p = Scene.Standing(4);
 		PlayerPrefs.SetInt("Mode", 1);
 		PlayerPrefs.SetInt("Lives", 1);
 		PlayerPrefs.SetInt("Level", 4);
@@ -146,7 +136,7 @@ public class PlayerTests
 	public void LivesAndDeathsFollowModeAndScene()
 	{
 		// Normal mode keeps the lives; Enemy Bullets kill and are removed.
-		PlayerScript p = OnGround(4);
+		PlayerScript p = Scene.Standing(4);
 		PlayerPrefs.SetInt("Mode", 2);
 		PlayerPrefs.SetInt("Lives", 10);
 		GameObject bullet = Enemy(p, "Enemy Bullet");
@@ -157,7 +147,7 @@ public class PlayerTests
 		Assert.False(bullet);
 
 		// The secret level counts nothing.
-		p = OnGround(8);
+		p = Scene.Standing(8);
 		PlayerPrefs.SetInt("Mode", 1);
 		PlayerPrefs.SetInt("Lives", 10);
 		Scene.Press("Restart");
@@ -165,7 +155,7 @@ public class PlayerTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Deaths"));
 
 		// The 500th death of all time sends D500.
-		p = OnGround(4);
+		p = Scene.Standing(4);
 		PlayerPrefs.SetInt("DeviceUseGameCenter", 1);
 		PlayerPrefs.SetInt("DeathsAll", 499);
 		Scene.Press("Restart");

@@ -107,6 +107,20 @@ static class Scene
 
 	public static string[] Texts() => Engine.Drawn.Select(d => d.text).Where(t => t != null).ToArray();
 
+	/// <summary>A wide floor whose top is at y -4.</summary>
+	public static void Ground() => Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
+
+	/// <summary>A level scene with a camera, the floor and the hero standing on it at x 0.</summary>
+	public static PlayerScript Standing(int level = 3)
+	{
+		Start(level);
+		Camera();
+		Ground();
+		PlayerScript p = Player(Vector3.zero);
+		Engine.Run(0.3f);
+		return p;
+	}
+
 	public static void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);

@@ -30,7 +30,7 @@ public class WalkInTests
 	{
 		Scene.Start(1);
 		DynamicMenu menu = Menu();
-		Scene.Make("Ground", new Vector3(0, -5, 0), new Vector3(200, 2, 10), "Ground").AddComponent<BoxCollider>();
+		Scene.Ground();
 		PlayerScript player = Scene.Player(Vector3.zero);
 		Trigger(new Vector3(10, -2, 0), t => t.menuScript = menu);
 		Trigger(new Vector3(-10, -2, 0), t => { t.menuScript = menu; t.isLeftTrigger = true; });
