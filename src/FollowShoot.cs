@@ -49,10 +49,10 @@ public class FollowShoot : MonoBehaviour {
 				transform.rotation = Quaternion.Euler(0, 0, angle);
 			}
 		} else {
-			// canShoot is cleared at once so only one Shoot runs per cycle; Shoot sets it again
-			// after delay.
-			StartCoroutine(Shoot());
+			// canShoot is cleared first so only one Shoot runs per cycle; Shoot sets it again
+			// after delay, or at once when no bullet is free.
 			canShoot = false;
+			StartCoroutine(Shoot());
 		}
 		
 	}

@@ -77,6 +77,21 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void FollowTurretFiresAgainAfterItsBulletParks()
+	{
+		// The delay is shorter than the flight, so a shot first finds its one bullet in flight.
+		Scene.Start(3);
+		Scene.Make("Player", new Vector3(0, 20, 0), Vector3.one, "Player");
+		Scene.Make("Wall", new Vector3(0, 8, 0), new Vector3(10, 1, 10), "Wall").AddComponent<BoxCollider>();
+		GameObject bullet = Bullet("Bullet");
+		GameObject turret = Engine.Prefab("Turret");
+		Scene.Add<FollowShoot>(turret, f => { f.bullets = new[] { bullet }; f.delay = 0.05f; });
+		Object.Instantiate(turret, Vector3.zero, Quaternion.identity);
+		Engine.Run(1);
+		Assert.InRange(GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Emitter(Clone)"), 3, 6);
+	}
+
+	[Fact]
 	public void J15_LaserEnemy()
 	{
 		Scene.Start(3);
