@@ -764,12 +764,11 @@ public class PlayerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The level time is measured from the Time preference, so that value must be written when the
-	/// level starts.
+	/// The level time is the time since the level scene loaded.
 	/// </summary>
 	public virtual float GetTime()
 	{
-		return Time.time - PlayerPrefs.GetFloat("Time");
+		return Time.timeSinceLevelLoad;
 	}
 
 	/// <summary>

@@ -31,6 +31,8 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static double now;
+		/// <summary>When the current scene loaded.</summary>
+		static double loaded;
 		internal static int frame, pendingLevel = -1;
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
@@ -70,7 +72,7 @@ namespace UnityEngine
 			Calls.Clear();
 			BuildList = new string[0];
 			FrameTime = 1 / 60f;
-			now = Time.time = Time.deltaTime = 0;
+			now = loaded = Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0;
 			frame = 0;
 			pendingLevel = -1;
 			Application.loadedLevel = 0;
@@ -109,6 +111,7 @@ namespace UnityEngine
 			now += FrameTime;
 			Time.deltaTime = FrameTime;
 			Time.time = (float)now;
+			Time.timeSinceLevelLoad = (float)(now - loaded);
 			for (bool again = true; again;)
 			{
 				again = false;
@@ -145,6 +148,8 @@ namespace UnityEngine
 				foreach (GameObject g in Live().Where(g => g.transform.parent == null && !g.keep)) destroys.Add(g);
 				Flush();
 				Application.loadedLevel = pendingLevel;
+				loaded = now;
+				Time.timeSinceLevelLoad = 0;
 				pendingLevel = -1;
 			}
 			Input.EndFrame();

@@ -27,9 +27,11 @@ public class LevelPieceTests
 		PlayerPrefs.SetInt("Mode", 1);
 		PlayerPrefs.SetInt("Lives", 5);
 		PlayerPrefs.SetFloat("BestTimeLevel4", 100);
+		// A resumed game's total play time is above the clock.
+		PlayerPrefs.SetFloat("Time", 500);
 		Piece("Finish", new Vector3(6, -2, 0));
 		Walk(0.5f);
-		// The best time is kept, a life comes back and the next scene follows the fade.
+		// The best time, counted from the level's load, is kept; a life comes back and the next scene follows the fade.
 		Assert.InRange(PlayerPrefs.GetFloat("BestTimeLevel4"), 0.4f, 1);
 		Assert.Equal(6, PlayerPrefs.GetInt("Lives"));
 		Assert.NotNull(GameObject.FindWithTag("Finished"));
