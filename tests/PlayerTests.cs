@@ -17,16 +17,19 @@ public class PlayerTests
 		PlayerScript p = Scene.Player(new Vector3(0, 10, 0));
 		Transform t = p.transform;
 
-		// Gravity pulls it down, never faster than the gravity value per second.
+		// Gravity pulls it down, never faster than the gravity value per second; a low gravity lets
+		// it reach that speed before it lands.
+		p.gravity = 10;
 		float last = t.position.y, fastest = 0;
-		for (int i = 0; i < 60; i++)
+		for (int i = 0; i < 120; i++)
 		{
 			Engine.Step();
 			fastest = Mathf.Clamp(last - t.position.y, fastest, 1000);
 			last = t.position.y;
 		}
 		Assert.Equal(-3, t.position.y, 3);
-		Assert.True(fastest <= p.gravity / 60 + 1e-3f);
+		Assert.Equal(p.gravity * Engine.FrameTime, fastest, 4);
+		p.gravity = 300;
 
 		// Walks with the axis; the eyes look the way it walks and the legs step.
 		Input.SetAxis("Horizontal", -1);
