@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static double now;
 		/// <summary>When the current scene loaded.</summary>
-		static double loaded;
+		internal static double loaded;
 		internal static int frame, pendingLevel = -1;
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
@@ -72,7 +72,7 @@ namespace UnityEngine
 			Calls.Clear();
 			BuildList = new string[0];
 			FrameTime = 1 / 60f;
-			now = loaded = Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0;
+			now = loaded = Time.time = Time.deltaTime = 0;
 			frame = 0;
 			pendingLevel = -1;
 			Application.loadedLevel = 0;
@@ -111,7 +111,6 @@ namespace UnityEngine
 			now += FrameTime;
 			Time.deltaTime = FrameTime;
 			Time.time = (float)now;
-			Time.timeSinceLevelLoad = (float)(now - loaded);
 			for (bool again = true; again;)
 			{
 				again = false;
@@ -149,7 +148,6 @@ namespace UnityEngine
 				Flush();
 				Application.loadedLevel = pendingLevel;
 				loaded = now;
-				Time.timeSinceLevelLoad = 0;
 				pendingLevel = -1;
 			}
 			Input.EndFrame();

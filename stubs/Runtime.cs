@@ -10,7 +10,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		/// <summary>Seconds since the current scene loaded.</summary>
-		public static float timeSinceLevelLoad { get; internal set; }
+		public static float timeSinceLevelLoad => (float)(Engine.now - Engine.loaded);
 	}
 
 	public static class Screen
