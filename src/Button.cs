@@ -30,7 +30,9 @@ public class BackgroundChange : MonoBehaviour
             return;
         var random = GetRandomColor();
         // This keeps drawing until the colour differs from the current background, so every change
-        // is visible.
+        // is visible; when no colour differs, the background stays.
+        if (System.Array.TrueForAll(colors, c => c == camera.backgroundColor))
+            return;
         for (; random == camera.backgroundColor; random = GetRandomColor()) { }
         camera.backgroundColor = random;
         currentColor = camera.backgroundColor;
@@ -187,7 +189,7 @@ public class Button : MonoBehaviour
                 iTween.ColorTo(gameObject, iTween.Hash(new object[]
                         {
                             "a",
-                            255,
+                            1,
                             "easeType",
                             iTween.EaseType.linear,
                             "delay",
@@ -583,9 +585,10 @@ public class Button : MonoBehaviour
 
     public virtual void DeleteGame()
     {
-        // CreateNewNormalGame already starts a load of scene 3. The LoadLevel(2) call after it
-        // starts a second coroutine, and whichever finishes last decides the scene.
-        CreateNewNormalGame();
+        // The save is reset to a new normal game, as CreateNewNormalGame does, but scene 2 is the
+        // only one loaded.
+        SaveInitPrefs();
+        PlayerPrefs.SetInt("Mode", 2);
         StartCoroutine_Auto(LoadLevel(2));
     }
 

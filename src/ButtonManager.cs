@@ -166,7 +166,7 @@ public class ButtonManager : MonoBehaviour {
 	public virtual void CheckForMouseIndex() {
 		int count = 0;
 		foreach (var button in buttons){
-			if (button.IsSelected()){
+			if (button && button.IsSelected()){
 				currentIndex = count;
 				break;
 			}

@@ -17,6 +17,7 @@ public bool smoothFollow;
 private GameObject target;
 private bool follow;
 private float startDiff;
+private float startDiffY;
 private bool foundDevice;
 public bool useDeviceCheck;
 public CustomTargetDevice[] deviceRecognizer;
@@ -94,7 +95,7 @@ public virtual void LateUpdate()
 			}
 			else
 			{
-				newPos = (target.transform.position.y + startDiff);
+				newPos = (target.transform.position.y + startDiffY);
 				cameraPos = Camera.main.transform.position;
 				cameraPos.y = newPos;
 				Camera.main.transform.position = cameraPos;
@@ -109,13 +110,11 @@ public virtual void OnTriggerEnter(Collider other)
 	{
 		if((target == null))
 			target = GameObject.FindGameObjectWithTag("Player");
-		// Only one offset is kept and X takes precedence, so with both axes followed the Y branch
-		// in LateUpdate also adds the X offset.
+		// Each followed axis keeps its own offset.
 		if((followAtX == true))
 			startDiff = (Camera.main.transform.position.x - target.transform.position.x);
-		else 
-			if((followAtY == true))
-				startDiff = (Camera.main.transform.position.y - target.transform.position.y);
+		if((followAtY == true))
+			startDiffY = (Camera.main.transform.position.y - target.transform.position.y);
 		follow = (true == true);
 	}
 }

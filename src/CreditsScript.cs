@@ -51,7 +51,7 @@ public class CreditsScript : MonoBehaviour {
 		
 		// Mouse clicks are ignored, so they never leave the credits.
 		if(Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1) || Input.GetMouseButtonDown(2)) return;
-		if (Input.touchCount > 0)
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
 			StartCoroutine(BackToMenu());
 		if (Input.anyKeyDown)
 			StartCoroutine(BackToMenu());

@@ -3,9 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public class EnemyScript : MonoBehaviour {
     /// <summary>
-    /// Called each frame, so a new ping-pong MoveBy of 10 on x is requested every frame.
+    /// Called once at start: a ping-pong MoveBy of 10 on x that loops from then on.
     /// </summary>
-    public virtual void Update() {
+    public virtual void Start() {
         iTween.MoveBy(gameObject, iTween.Hash("x", 10, "easeType", "easeInOutExpo", "loopType", "pingPong", "delay", 0));
     }
 }

@@ -66,6 +66,6 @@ public virtual void CreateSphere()
 	var pos = b.transform.position;
 	pos.z = posZZ;
 	b.transform.position = pos;
-	iTween.ScaleTo(b, iTween.Hash("y", (b.transform.position.y * 10), "x", (b.transform.position.x * 10), "easeType", iTween.EaseType.linear, "time", 3));
+	iTween.ScaleTo(b, iTween.Hash("y", (b.transform.localScale.y * 10), "x", (b.transform.localScale.x * 10), "easeType", iTween.EaseType.linear, "time", 3));
 }
 }

@@ -27,10 +27,10 @@ public class LevelSound : MonoBehaviour {
 		case AudioTyp.Silence:
 			AudioListener.volume = 0;     			break;
 		case AudioTyp.EffectsOnly:
-			AudioListener.volume = 0;     			break;
+			// The effects stay audible; SoundManager mutes the music.
+			AudioListener.volume = 1;     			break;
 		default:
-			// AudioListener.volume is 0..1, so 100 is far outside that range.
-			AudioListener.volume = 100;		break;
+			AudioListener.volume = 1;		break;
 		}
 	}
 	

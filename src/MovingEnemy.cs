@@ -213,17 +213,17 @@ public class MovingEnemy : MonoBehaviour {
 			GameObject go = (GameObject)Instantiate(blackLine, middle, Quaternion.identity);
 			if(o.x == pos.x) {
 				go.transform.localScale = new Vector3(0.5f, (pos.y - o.y), 0);
-				// Dots are spaced dotSize * 2 apart, cut to a whole number; a dotSize below 0.5
-				// gives step 0 and the loop never ends.
-				for(int i = 0; i <= go.transform.localScale.y; i += (int)(dotSize * 2)) {
-					GameObject go2 = (GameObject)Instantiate(blackLine, new Vector3(o.x, o.y + i, o.z), Quaternion.identity);
+				// Dots are spaced dotSize * 2 apart, cut to a whole number of at least 1, from o
+				// toward pos either way.
+				for(int i = 0; i <= Mathf.Abs(go.transform.localScale.y); i += Mathf.Max(1, (int)(dotSize * 2))) {
+					GameObject go2 = (GameObject)Instantiate(blackLine, new Vector3(o.x, o.y + i * Mathf.Sign(go.transform.localScale.y), o.z), Quaternion.identity);
 				}
 				// The segment copy only holds the span length; the dots remain.
 				Destroy(go);
 			} else {
 				go.transform.localScale = new Vector3((pos.x - o.x), 0.5f, 0);
-				for(int i = 0; i <= go.transform.localScale.x; i += (int)(dotSize * 2)) {
-					GameObject go2 = (GameObject)Instantiate(blackLine, new Vector3(o.x + i, o.y, o.z), Quaternion.identity);
+				for(int i = 0; i <= Mathf.Abs(go.transform.localScale.x); i += Mathf.Max(1, (int)(dotSize * 2))) {
+					GameObject go2 = (GameObject)Instantiate(blackLine, new Vector3(o.x + i * Mathf.Sign(go.transform.localScale.x), o.y, o.z), Quaternion.identity);
 				}
 				Destroy(go);
 			}

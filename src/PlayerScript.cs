@@ -865,7 +865,7 @@ public class PlayerScript : MonoBehaviour
 		Vector3 position2 = ((Component)this).transform.position;
 		position.x -= 1f;
 		position2.x += 1f;
-		if (Physics.Raycast(position, vector, out raycastHit, 1.9f) && ((Component)raycastHit.collider).tag != "Enemy" && ((Component)raycastHit.collider).tag != "Finish" && ((Component)raycastHit.collider).tag != "Gravity Down" && ((Component)raycastHit.collider).tag != "Gravity Up" && ((Component)raycastHit.collider).tag != "Ignore" && ((Component)raycastHit.collider).tag != "Untagged")
+		if (Physics.Raycast(position, vector, out raycastHit, 1.5f) && ((Component)raycastHit.collider).tag != "Enemy" && ((Component)raycastHit.collider).tag != "Finish" && ((Component)raycastHit.collider).tag != "Gravity Down" && ((Component)raycastHit.collider).tag != "Gravity Up" && ((Component)raycastHit.collider).tag != "Ignore" && ((Component)raycastHit.collider).tag != "Untagged")
 		{
 			result = true;
 		}

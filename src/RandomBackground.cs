@@ -46,15 +46,18 @@ public class RandomBackground : MonoBehaviour {
 
 	public virtual void  ColorChange (){
 		var newColor = GetRandomColor();
-		while (newColor == camera.backgroundColor) newColor = GetRandomColor();
+		// Draws again while the colour is the one shown; after 100 draws it is taken, as when only
+		// one colour can come.
+		for (int draws = 1; newColor == camera.backgroundColor && draws < 100; draws++) newColor = GetRandomColor();
 		camera.backgroundColor = newColor;
 		currentColor = camera.backgroundColor;
 	}
 	
 	public virtual void  ColorChangeForStart (){
 		var newColor = GetRandomColor();
-		// Avoids repeating the colour stored in lastColor from a previous stage.
-		if (lastColor) while (newColor == lastColor.color) newColor = GetRandomColor();
+		// Avoids repeating the colour stored in lastColor from a previous stage, as far as 100 draws
+		// can.
+		if (lastColor) for (int draws = 1; newColor == lastColor.color && draws < 100; draws++) newColor = GetRandomColor();
 		camera.backgroundColor = newColor;
 		currentColor = camera.backgroundColor;
 	}

@@ -66,9 +66,10 @@ public class SoundManager : MonoBehaviour {
 		case AudioTyp.Silence:
 			AudioListener.volume = 0;     			break;
 		case AudioTyp.EffectsOnly:
-			AudioListener.volume = 0;     			break;
+			// Only the music, which this source plays, is muted.
+			AudioListener.volume = 1;     audio.volume = 0;			break;
 		default:
-			AudioListener.volume = 100;		break;
+			AudioListener.volume = 1;	audio.volume = 1;	break;
 		}
 	}
 	

@@ -48,6 +48,8 @@ public class StageDetails : MonoBehaviour {
 			
 			var clone = (GameObject)Instantiate(gameObject, newPosition, Quaternion.identity);
 			clone.tag = "CloneL";
+			// The copy also holds the triggers made above; they are removed from it.
+			for (int i = 0; i < clone.transform.childCount; i++) Destroy(clone.transform.GetChild(i).gameObject);
 			clone.renderer.enabled = false;
 			clone.collider.isTrigger = true;
 			clone.transform.parent = gameObject.transform;
@@ -59,6 +61,7 @@ public class StageDetails : MonoBehaviour {
 			
 			var clone = (GameObject)Instantiate(gameObject, newPosition, Quaternion.identity);
 			clone.tag = "CloneR";
+			for (int i = 0; i < clone.transform.childCount; i++) Destroy(clone.transform.GetChild(i).gameObject);
 			clone.renderer.enabled = false;
 			clone.collider.isTrigger = true;
 			clone.transform.parent = gameObject.transform;
@@ -70,6 +73,7 @@ public class StageDetails : MonoBehaviour {
 			
 			var clone = (GameObject)Instantiate(gameObject, newPosition, Quaternion.identity);
 			clone.tag = "CloneC";
+			for (int i = 0; i < clone.transform.childCount; i++) Destroy(clone.transform.GetChild(i).gameObject);
 			clone.renderer.enabled = false;
 			clone.collider.isTrigger = true;
 			clone.transform.parent = gameObject.transform;

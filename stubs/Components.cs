@@ -132,6 +132,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		public float volume = 1;
 		public readonly List<AudioClip> played = new List<AudioClip>();
 		public bool isPlaying { get; private set; }
 		public void PlayOneShot(AudioClip clip) => played.Add(clip);
@@ -146,6 +147,7 @@ namespace UnityEngine
 		{
 			var a = (AudioSource)clone;
 			a.clip = clip;
+			a.volume = volume;
 			a.enabled = enabled;
 		}
 	}

@@ -148,6 +148,10 @@ namespace UnityEngine
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+		public static float Abs(float f) => Math.Abs(f);
+		public static int Max(int a, int b) => Math.Max(a, b);
+		/// <summary>1 for zero and above, as in Unity.</summary>
+		public static float Sign(float f) => f >= 0 ? 1 : -1;
 	}
 
 	public static class Random

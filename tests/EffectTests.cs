@@ -52,7 +52,8 @@ public class EffectTests
 		Visit(finish);
 		Assert.Null(child.transform.parent);
 		Assert.Equal(new Vector3(4, 4, 2), finish.transform.localScale);
-		Assert.Equal(new Vector3(20, 0, 5), GameObject.FindGameObjectsWithTag("Untagged").Single(g => g.name == "Sphere(Clone)").transform.position);
+		Transform sphere = GameObject.FindGameObjectsWithTag("Untagged").Single(g => g.name == "Sphere(Clone)").transform;
+		Assert.Equal(new Vector3(20, 0, 5), sphere.position);
 		Visit(colour);
 		Assert.Equal(Color.red, cam.backgroundColor);
 		Visit(shift);
@@ -62,6 +63,8 @@ public class EffectTests
 		// The End fades out after its delay and loads Statistics 2.5 s later.
 		Visit(end, 2.9f);
 		Assert.Equal(3, Application.loadedLevel);
+		// The sphere has grown to ten times its own size.
+		Assert.Equal(new Vector3(10, 10, 1), sphere.localScale);
 		Engine.Run(0.2f);
 		Assert.Equal("Statistics", Application.loadedLevelName);
 	}
@@ -82,6 +85,16 @@ public class EffectTests
 		body.transform.position = new Vector3(30, 0, 0);
 		Engine.Step(2);
 		Assert.Equal(7, cam.transform.position.x);
+		// Following both axes, each keeps its own offset.
+		Scene.Start(3);
+		cam = Scene.Camera();
+		cam.transform.position = new Vector3(-3, 4, -10);
+		body = Body(new Vector3(-5, 0, 0));
+		Scene.Add<CameraController>(Zone(0, 20), c => c.followAtY = true);
+		Engine.Step(2);
+		body.transform.position = new Vector3(5, 0.5f, 0);
+		Engine.Step();
+		Assert.Equal(new Vector3(7, 4.5f, -10), cam.transform.position);
 
 		// With the mobile camera flag, the mobile axes and centring apply.
 		Scene.Start(3);
@@ -152,6 +165,10 @@ public class EffectTests
 		cam = Background(r => { r.onlyAtStart = r.useIndex = true; r.hardIndex = 1; r.backgroundColors = new[] { new CustomColor { color = A }, new CustomColor { color = C } }; });
 		Engine.Step();
 		Assert.Equal(C, cam.backgroundColor);
+		// Indexed and repeating: the one colour stays.
+		cam = Background(r => { r.delay = 1; r.useIndex = true; r.hardIndex = 1; r.backgroundColors = new[] { new CustomColor { color = A }, new CustomColor { color = C } }; });
+		Engine.Run(2.5f);
+		Assert.Equal(C, cam.backgroundColor);
 
 		// A mesh coloured red to green along u.
 		GameObject mesh = new GameObject("Gradient");
@@ -173,6 +190,11 @@ public class EffectTests
 			Engine.Step();
 			Assert.Equal(B, cam.backgroundColor);
 		}
+		// Indexed, the one colour is taken even when it was the last stage's.
+		Material shown = new Material(new GameObject("Last").AddComponent<Renderer>().material) { color = C };
+		Camera indexed = Background(r => { r.onlyAtStart = r.useIndex = true; r.hardIndex = 0; r.lastColor = shown; r.backgroundColors = new[] { new CustomColor { color = C } }; });
+		Engine.Step();
+		Assert.Equal(C, indexed.backgroundColor);
 
 		// Random colours are never near black; by time, the colour follows the clock.
 		Camera random = Background(r => { r.onlyAtStart = r.randomColor = true; });

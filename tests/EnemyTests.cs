@@ -160,7 +160,10 @@ public class EnemyTests
 		Scene.Add<EnemyTrigger>(Scene.Make("Zone", new Vector3(0, 5, 0), new Vector3(2, 2, 1)), e => e.enemyTrigger = deep);
 		GameObject shadow = Engine.Prefab("Shadow");
 		Scene.Add<DrawShadowEffect>(Scene.Make("Block", new Vector3(0, 0, 0), new Vector3(20, 4, 2)), d => { d.obj = shadow; d.useBlock = true; d.top = true; d.et = 0.5f; });
+		Transform mover = new GameObject("Mover").AddComponent<EnemyScript>().transform;
 		Engine.Run(0.5f);
+		// The mover is halfway through its 10-unit swing.
+		Assert.InRange(mover.position.x, 3, 7);
 		Assert.InRange(Vector3.Angle(Vector3.up, saw.TransformDirection(Vector3.right)), 44, 48);
 		Assert.InRange(Vector3.Angle(Vector3.up, blade.TransformDirection(Vector3.up)), 55, 65);
 		Assert.InRange(pulse.transform.localScale.x, 1.05f, 1.15f);
@@ -194,7 +197,7 @@ public class EnemyTests
 		Transform[] clones = Enumerable.Range(0, piece.transform.childCount).Select(piece.transform.GetChild).ToArray();
 		Assert.Equal(new[] { "CloneG", "CloneL" }, clones.Select(c => c.tag));
 		Assert.Equal(new Vector3(0, -4.7f, 0), clones[0].position);
-		Assert.True(clones.All(c => c.collider.isTrigger && !c.renderer.enabled));
+		Assert.True(clones.All(c => c.collider.isTrigger && !c.renderer.enabled && c.childCount == 0));
 		GameObject body = Scene.Make("Body", new Vector3(0, -3.5f, 0), Vector3.one);
 		body.AddComponent<Rigidbody>();
 		body.AddComponent<BoxCollider>();

@@ -60,9 +60,12 @@ public class MenuButtonTests
 			Assert.Equal(3, ClickLoads(Title("Game", x => { PlayerPrefs.SetInt("Deaths", 7); PlayerPrefs.SetFloat("Time", 9); flag(x); })));
 			Assert.Equal((mode, 3, 10, 0, 0f), (PlayerPrefs.GetInt("Mode"), PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("Lives"), PlayerPrefs.GetInt("Deaths"), PlayerPrefs.GetFloat("Time")));
 		}
-		// Override starts a normal game, and the later load of scene 2 wins.
-		Assert.Equal(2, ClickLoads(Title("Override", x => x.overrideGameButton = true)));
-		Assert.Equal(2, PlayerPrefs.GetInt("Mode"));
+		// Override resets the save to a normal game and loads scene 2 alone, with one sound.
+		Button over = Title("Override", x => x.overrideGameButton = true);
+		Scene.Click(over.gameObject);
+		Assert.Single(over.audio.played);
+		Engine.Run(1);
+		Assert.Equal((2, 2, 3), (Application.loadedLevel, PlayerPrefs.GetInt("Mode"), PlayerPrefs.GetInt("Level")));
 
 		// Only the first press acts; an open popup blocks.
 		Button first = Title("First", x => x.nextLevel = 4);

@@ -71,6 +71,12 @@ public class MotionTests
 		Scene.Press(KeyCode.Return);
 		Engine.Run(1.2f);
 		Assert.Equal(2, Application.loadedLevel);
+
+		// In mouse mode an empty slot is passed over.
+		PlayerPrefs.SetInt("ControllerActive", 0);
+		Scene.Add<ButtonManager>(new GameObject("Manager"), m => { m.checkForEmptyObjects = true; m.buttons = new[] { null, Scene.Button("Only", Vector3.zero) }; });
+		Engine.Step(2);
+		Assert.Empty(Engine.Log);
 	}
 
 	[Fact]
@@ -162,7 +168,14 @@ public class MotionTests
 		e = Enemy(m => { m.drawLine = false; m.drawCustomLine = true; m.drawLineDotted = true; m.blackLine = Engine.Prefab("Line"); });
 		Engine.Step();
 		Engine.Step();
-		// Six dots per rising side (0, 2 … 10), none on the falling sides; the spans are removed.
-		Assert.Equal(12, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Line(Clone)"));
+		// Six dots per side (0, 2 … 10), falling sides too; the spans are removed.
+		GameObject[] dots = GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == "Line(Clone)").ToArray();
+		Assert.Equal(24, dots.Length);
+		Assert.Contains(dots, d => d.transform.position == new Vector3(4, 10, 0));
+
+		// A dot size below 0.5 still steps one unit: eleven dots per side.
+		e = Enemy(m => { m.drawLine = false; m.drawCustomLine = true; m.drawLineDotted = true; m.dotSize = 0.25f; m.blackLine = Engine.Prefab("Line"); });
+		Engine.Step(2);
+		Assert.Equal(44, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Line(Clone)"));
 	}
 }

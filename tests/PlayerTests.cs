@@ -56,8 +56,12 @@ public class PlayerTests
 		Engine.Run(1);
 		Assert.Equal(-3, t.position.y, 3);
 		Assert.True(Played(p, "land"));
+		// With no other colour to take, the background stays.
+		before = cam.backgroundColor;
+		cam.GetComponent<BackgroundChange>().colors = new[] { before };
 		Scene.Press("Jump");
 		Engine.Run(1);
+		Assert.Equal(before, cam.backgroundColor);
 		Assert.Single(Engine.Calls, c => c == "GameCenter ReportAchievementProgress J001 100");
 	}
 

@@ -16,7 +16,7 @@ public class SoundTests
 		Scene.Add<SoundManager>(music, s => { s.menuSong = menu; s.gameSongs = new[] { new GameSong { song = early, fromLevel = 3, toLevel = 4 }, new GameSong { song = late, fromLevel = 5, toLevel = 6 } }; });
 		Engine.Step();
 		Assert.Equal(menu, source.clip);
-		Assert.Equal(100, AudioListener.volume);
+		Assert.Equal(1, AudioListener.volume);
 
 		// The Change Audio button cycles the saved mode and shows its label for 2 s.
 		Scene.Press("Change Audio");
@@ -29,10 +29,11 @@ public class SoundTests
 		Input.SetTouches();
 		Engine.Step();
 		Assert.Equal((3, "FX"), (PlayerPrefs.GetInt("AudioTyp"), Scene.Texts().Single()));
-		Assert.Equal(0, AudioListener.volume);
+		// Effects only: the music is muted, the listener is not.
+		Assert.Equal((1f, 0f), (AudioListener.volume, source.volume));
 		Input.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-1500, 0) });
 		Engine.Step(3);
-		Assert.Equal(1, PlayerPrefs.GetInt("AudioTyp"));
+		Assert.Equal((1, 1f), (PlayerPrefs.GetInt("AudioTyp"), source.volume));
 
 		// Effects are muted in modes 1 and 4.
 		GameObject effects = new GameObject("Effects") { tag = "AudioController" };
@@ -70,7 +71,7 @@ public class SoundTests
 	{
 		Scene.Start(3);
 		new GameObject("Sound").AddComponent<LevelSound>();
-		foreach ((int mode, float volume) in new[] { (1, 100f), (2, 100f), (3, 0f), (4, 0f) })
+		foreach ((int mode, float volume) in new[] { (1, 1f), (2, 1f), (3, 1f), (4, 0f) })
 		{
 			PlayerPrefs.SetInt("AudioTyp", mode);
 			Engine.Step();
