@@ -157,7 +157,7 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		CharacterController component;
+		CharacterController controller;
 		if (isDebug && Input.GetKeyDown(KeyCode.U))
 		{
 			ShowFinishScreen(false);
@@ -174,12 +174,8 @@ public class PlayerScript : MonoBehaviour
 		}
 		else if (!touchEnded)
 		{
-			Touch[] touches = Input.touches;
-			int num = 0;
-			int length = touches.Length;
-			while (num < length)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch touch = touches[num];
 				if (leftArrow.HitTest(touch.position))
 				{
 					touchEnded = true;
@@ -195,7 +191,6 @@ public class PlayerScript : MonoBehaviour
 					touchEnded = false;
 					break;
 				}
-				num++;
 			}
 		}
 		if (Input.GetButtonDown("Change Audio"))
@@ -232,14 +227,14 @@ public class PlayerScript : MonoBehaviour
 			PauseGame();
 			return;
 		}
-		component = (CharacterController)GetComponent(typeof(CharacterController));
+		controller = (CharacterController)GetComponent(typeof(CharacterController));
 		// With useGroundedRaycast set, standing on a moving or falling platform counts as
 		// grounded. This does not wait for the CharacterController to report ground contact.
 		if (useGroundedRaycast && isOnMovingPlattform)
 		{
 			isGrounded = isOnMovingPlattform;
 		}
-		else if (component.isGrounded && !gravityUp || (gravityUp && IsTouchingGround()))
+		else if (controller.isGrounded && !gravityUp || (gravityUp && IsTouchingGround()))
 		{
 			isGrounded = true;
 		}
@@ -259,12 +254,8 @@ public class PlayerScript : MonoBehaviour
 				// On touch, horizontal input is rebuilt from zero each grounded frame. If both
 				// arrows are touched, the right arrow wins because it is tested last.
 				moveDirection = new Vector3(0f, 0f, 0f);
-				Touch[] touches = Input.touches;
-				int num = 0;
-				int length = touches.Length;
-				while (num < length)
+				foreach (Touch touch in Input.touches)
 				{
-					Touch touch = touches[num];
 					if (leftArrow.HitTest(touch.position))
 					{
 						moveDirection = new Vector3(-1, 0, 0);
@@ -273,7 +264,6 @@ public class PlayerScript : MonoBehaviour
 					{
 						moveDirection = new Vector3(1, 0, 0);
 					}
-					num++;
 				}
 			}
 			else
@@ -292,9 +282,9 @@ public class PlayerScript : MonoBehaviour
 				if (PlayerPrefs.GetInt("Jumped") != 1)
 				{
 					PlayerPrefs.SetInt("Jumped", 1);
-					((Component)this).gameObject.SendMessage("SubmitAchievement", "J001");
+					gameObject.SendMessage("SubmitAchievement", "J001");
 				}
-				((Component)Camera.main).SendMessage("ChangeColor");
+				Camera.main.SendMessage("ChangeColor");
 				if (gravityUp)
 				{
 					// Under flipped gravity, "up" is negative y. The jump pad bonus is used once
@@ -315,12 +305,8 @@ public class PlayerScript : MonoBehaviour
 				// In the air, only x is reset, so the vertical speed built up by gravity and jumps
 				// carries over between frames.
 				moveDirection.x = 0;
-				Touch[] touches = Input.touches;
-				int num = 0;
-				int length = touches.Length;
-				while (num < length)
+				foreach (Touch touch in Input.touches)
 				{
-					Touch touch = touches[num];
 					if (leftArrow.HitTest(touch.position))
 					{
 						moveDirection.x = -1;
@@ -329,7 +315,6 @@ public class PlayerScript : MonoBehaviour
 					{
 						moveDirection.x = 1;
 					}
-					num++;
 				}
 			}
 			else
@@ -353,7 +338,7 @@ public class PlayerScript : MonoBehaviour
 		// If the hero is airborne and did not move vertically since last frame, it has hit a
 		// ceiling or ledge. Zeroing y stops speed from building up while stuck and lets gravity
 		// restart from rest.
-		if (lastPosition.y == ((Component)this).transform.position.y && !isGrounded)
+		if (lastPosition.y == transform.position.y && !isGrounded)
 		{
 			moveDirection.y = 0;
 		}
@@ -402,7 +387,7 @@ public class PlayerScript : MonoBehaviour
 		// no sideways motion.
 		if (death)
 		{
-			((Component)this).transform.rotation = Quaternion.Euler(270f, 0f, 0f);
+			transform.rotation = Quaternion.Euler(270f, 0f, 0f);
 			moveDirection.x = (moveDirection.z = 0f);
 			moveDirection.y -= gravity * Time.deltaTime;
 		}
@@ -436,10 +421,10 @@ public class PlayerScript : MonoBehaviour
 		}
 		// lastPosition is taken before Move, so the ceiling check next frame compares positions
 		// across one Move call.
-		lastPosition = ((Component)this).transform.position;
+		lastPosition = transform.position;
 		// speedDiff scales the whole vector, including the vertical speed and the jump.
 		moveDirection *= speedDiff;
-		movement = component.Move(moveDirection * Time.deltaTime);
+		movement = controller.Move(moveDirection * Time.deltaTime);
 	}
 
 	/// <summary>
@@ -452,20 +437,20 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (currentSound == SoundEffect.JumpSound)
 			{
-				((Component)this).audio.PlayOneShot(sounds.jumpSound, sounds.jumpSoundValue);
+				audio.PlayOneShot(sounds.jumpSound, sounds.jumpSoundValue);
 			}
 			else if (currentSound == SoundEffect.LandSound)
 			{
-				((Component)this).audio.PlayOneShot(sounds.landSound, sounds.landSoundValue);
+				audio.PlayOneShot(sounds.landSound, sounds.landSoundValue);
 			}
 			else if (currentSound == SoundEffect.DeathSound)
 			{
-				((Component)this).audio.PlayOneShot(sounds.deathSound, sounds.deathSoundValue);
+				audio.PlayOneShot(sounds.deathSound, sounds.deathSoundValue);
 				currentSound = SoundEffect.StopSound;
 			}
 			else if (currentSound == SoundEffect.FinishSound)
 			{
-				((Component)this).audio.PlayOneShot(sounds.finishSound, sounds.finishSoundValue);
+				audio.PlayOneShot(sounds.finishSound, sounds.finishSoundValue);
 			}
 			if (currentSound != SoundEffect.StopSound)
 			{
@@ -491,18 +476,13 @@ public class PlayerScript : MonoBehaviour
 			}
 			else
 			{
-				Touch[] touches = Input.touches;
-				int num = 0;
-				int length = touches.Length;
-				while (num < length)
+				foreach (Touch touch in Input.touches)
 				{
-					Touch touch = touches[num];
 					if (upArrow.HitTest(touch.position) && touchEnded)
 					{
 						touchEnded = false;
 						return true;
 					}
-					num++;
 				}
 			}
 		}
@@ -511,7 +491,7 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void PlayJumpSound()
 	{
-		if ((bool)(UnityEngine.Object)(object)sounds.jumpSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+		if (sounds.jumpSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
 		{
 			SetSoundEffect(SoundEffect.JumpSound);
 		}
@@ -519,7 +499,7 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void PlayLandSound()
 	{
-		if ((bool)(UnityEngine.Object)(object)sounds.landSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+		if (sounds.landSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
 		{
 			SetSoundEffect(SoundEffect.LandSound);
 		}
@@ -539,7 +519,7 @@ public class PlayerScript : MonoBehaviour
 		{
 			CountDeathsUp();
 			CountLivesDown();
-			if ((bool)(UnityEngine.Object)(object)sounds.deathSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+			if (sounds.deathSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
 			{
 				SetSoundEffect(SoundEffect.DeathSound);
 			}
@@ -547,7 +527,7 @@ public class PlayerScript : MonoBehaviour
 			// Moving the hero to z -25 takes it out of the play plane. FixedUpdate stops pinning z
 			// to 0 once death is set.
 			death = true;
-			((Component)this).gameObject.transform.localPosition = new Vector3(((Component)this).gameObject.transform.localPosition.x, ((Component)this).gameObject.transform.localPosition.y, -25f);
+			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, -25f);
 			// The same scene is reloaded. If CountLivesDown has already started the game over
 			// load, the loading flag makes this call do nothing.
 			StartCoroutine(LoadLevelWithFade(Application.loadedLevel));
@@ -556,9 +536,9 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Enemy")
+		if (other.gameObject.tag == "Enemy")
 		{
-			ReloadLevel(new Vector3((((Component)this).transform.position.x + ((Component)other).gameObject.transform.position.x) / 2f, (((Component)this).transform.position.y + ((Component)other).gameObject.transform.position.y) / 2f, 0f));
+			ReloadLevel(new Vector3((transform.position.x + other.gameObject.transform.position.x) / 2f, (transform.position.y + other.gameObject.transform.position.y) / 2f, 0f));
 		}
 	}
 
@@ -568,124 +548,119 @@ public class PlayerScript : MonoBehaviour
 		{
 			return;
 		}
-		if (((Component)other).gameObject.tag == "Finish")
+		if (other.gameObject.tag == "Finish")
 		{
 			ShowFinishScreen(true);
 		}
-		if (((Component)other).gameObject.tag == "End")
+		if (other.gameObject.tag == "End")
 		{
 			SendFinishAchievement();
 			finished = true;
 		}
 		// Entering any platform marks the hero as riding it. OnTriggerExit clears the mark.
-		if (((Component)other).gameObject.tag == "MovingPlattform" || ((Component)other).gameObject.tag == "FallingPlattform")
+		if (other.gameObject.tag == "MovingPlattform" || other.gameObject.tag == "FallingPlattform")
 		{
 			isOnMovingPlattform = true;
 		}
-		KeyScript keyScript;
-		if (((Component)other).gameObject.tag == "Key")
+		if (other.gameObject.tag == "Key")
 		{
-			keyScript = (KeyScript)(object)((Component)other).gameObject.GetComponent("KeyScript");
-			if ((bool)(UnityEngine.Object)keyScript)
+			KeyScript keyScript = (KeyScript)other.gameObject.GetComponent("KeyScript");
+			if (keyScript)
 			{
 				keyScript.OpenDoor();
 			}
 		}
-		OpenGroundScript openGroundScript;
-		if (((Component)other).gameObject.tag == "OpenGround")
+		if (other.gameObject.tag == "OpenGround")
 		{
-			openGroundScript = (OpenGroundScript)(object)((Component)other).gameObject.GetComponent("OpenGroundScript");
-			if ((bool)(UnityEngine.Object)openGroundScript)
+			OpenGroundScript openGroundScript = (OpenGroundScript)other.gameObject.GetComponent("OpenGroundScript");
+			if (openGroundScript)
 			{
 				openGroundScript.OpenGround();
 			}
 		}
-		FalldownScript falldownScript;
-		if (((Component)other).gameObject.tag == "FallingPlattform")
+		if (other.gameObject.tag == "FallingPlattform")
 		{
-			falldownScript = (FalldownScript)(object)((Component)other).gameObject.GetComponent("FalldownScript");
-			if ((bool)(UnityEngine.Object)falldownScript)
+			FalldownScript falldownScript = (FalldownScript)other.gameObject.GetComponent("FalldownScript");
+			if (falldownScript)
 			{
 				falldownScript.StartFall();
 			}
 		}
-		if (((Component)other).gameObject.tag == "Enemy")
+		if (other.gameObject.tag == "Enemy")
 		{
-			ReloadLevel(new Vector3((((Component)this).transform.position.x + ((Component)other).gameObject.transform.position.x) / 2f, (((Component)this).transform.position.y + ((Component)other).gameObject.transform.position.y) / 2f, 0f));
+			ReloadLevel(new Vector3((transform.position.x + other.gameObject.transform.position.x) / 2f, (transform.position.y + other.gameObject.transform.position.y) / 2f, 0f));
 		}
-		if (((Component)other).gameObject.tag == "Enemy Bullet")
+		if (other.gameObject.tag == "Enemy Bullet")
 		{
 			ReloadLevel(Vector3.zero);
-			UnityEngine.Object.Destroy(((Component)other).gameObject);
+			Destroy(other.gameObject);
 		}
 		// Flipping gravity damps the current vertical speed. For example, with gravityValueChange
 		// 0.75, a speed of 100 becomes 75. The body is also turned so its feet face the new floor.
-		if (((Component)other).gameObject.tag == "Gravity Up")
+		if (other.gameObject.tag == "Gravity Up")
 		{
 			gravityUp = true;
 			moveDirection.y *= gravityValueChange;
-			((Component)this).transform.rotation = Quaternion.Euler(450f, 180f, 0f);
+			transform.rotation = Quaternion.Euler(450f, 180f, 0f);
 		}
-		if (((Component)other).gameObject.tag == "Gravity Down")
+		if (other.gameObject.tag == "Gravity Down")
 		{
 			gravityUp = false;
 			moveDirection.y *= gravityValueChange;
-			((Component)this).transform.rotation = Quaternion.Euler(270f, 0f, 0f);
+			transform.rotation = Quaternion.Euler(270f, 0f, 0f);
 		}
-		Walkway walkway;
-		if (((Component)other).gameObject.tag == "Walkway")
+		if (other.gameObject.tag == "Walkway")
 		{
-			walkway = (Walkway)(object)((Component)other).gameObject.GetComponent("Walkway");
-			if ((bool)(UnityEngine.Object)walkway)
+			Walkway walkway = (Walkway)other.gameObject.GetComponent("Walkway");
+			if (walkway)
 			{
 				movementDiff = walkway.GetMoveSpeed();
 			}
 		}
-		Jumppad jumppad;
-		if (((Component)other).gameObject.tag == "Jumppad")
+		if (other.gameObject.tag == "Jumppad")
 		{
-			jumppad = (Jumppad)(object)((Component)other).gameObject.GetComponent("Jumppad");
-			if ((bool)(UnityEngine.Object)jumppad)
+			Jumppad jumppad = (Jumppad)other.gameObject.GetComponent("Jumppad");
+			if (jumppad)
 			{
 				jumpDiff = jumppad.GetJumpSpeed();
 			}
 		}
 		// Several triggers can fire in one contact. Whichever scene load starts first wins,
 		// because of the loading flag.
-		if (((Component)other).gameObject.tag == "SecretLevel")
+		if (other.gameObject.tag == "SecretLevel")
 		{
-			StartCoroutine(LoadScretLevel());
+			StartCoroutine(LoadSecretLevel());
 		}
 	}
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "Walkway")
+		if (other.gameObject.tag == "Walkway")
 		{
 			movementDiff = 0;
 		}
-		if (((Component)other).gameObject.tag == "Jumppad")
+		if (other.gameObject.tag == "Jumppad")
 		{
 			jumpDiff = 0;
 		}
-		if (((Component)other).gameObject.tag == "Respawn")
+		if (other.gameObject.tag == "Respawn")
 		{
 			spawning = false;
-			SpawnScript spawnScript = (SpawnScript)(object)((Component)other).gameObject.GetComponent("SpawnScript");
-			if ((bool)(UnityEngine.Object)spawnScript)
+			SpawnScript spawnScript = (SpawnScript)other.gameObject.GetComponent("SpawnScript");
+			if (spawnScript)
 			{
 				spawnScript.CloseDoor();
 			}
 		}
-		if (((Component)other).gameObject.tag == "SpeedUp")
+		if (other.gameObject.tag == "SpeedUp")
 		{
 			speedDiff = 1f;
 		}
-		if (((Component)other).gameObject.tag == "SpeedDown")
+		if (other.gameObject.tag == "SpeedDown")
 		{
 			speedDiff = 1f;
 		}
-		if (((Component)other).gameObject.tag == "MovingPlattform" || ((Component)other).gameObject.tag == "FallingPlattform")
+		if (other.gameObject.tag == "MovingPlattform" || other.gameObject.tag == "FallingPlattform")
 		{
 			isOnMovingPlattform = false;
 		}
@@ -698,10 +673,10 @@ public class PlayerScript : MonoBehaviour
 	public virtual void ShowFinishScreen(bool setFinished)
 	{
 		finished = setFinished;
-		GameObject gameObject = new GameObject();
-		gameObject.tag = "Finished";
+		GameObject finishedObject = new GameObject();
+		finishedObject.tag = "Finished";
 		SaveTime();
-		if ((bool)(UnityEngine.Object)(object)sounds.finishSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+		if (sounds.finishSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
 		{
 			SetSoundEffect(SoundEffect.FinishSound);
 		}
@@ -731,11 +706,11 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (GetMode() == 1)
 			{
-				((Component)this).gameObject.SendMessage("SubmitAchievement", "ER001");
+				gameObject.SendMessage("SubmitAchievement", "ER001");
 			}
 			else
 			{
-				((Component)this).gameObject.SendMessage("SubmitAchievement", "EN001");
+				gameObject.SendMessage("SubmitAchievement", "EN001");
 			}
 		}
 	}
@@ -751,15 +726,15 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SaveTime()
 	{
-		float num = 0f;
-		string text = "BestTimeLevel" + Application.loadedLevel;
-		if (PlayerPrefs.GetFloat(text) != 0f)
+		float bestTime = 0f;
+		string key = "BestTimeLevel" + Application.loadedLevel;
+		if (PlayerPrefs.GetFloat(key) != 0f)
 		{
-			num = PlayerPrefs.GetFloat(text);
+			bestTime = PlayerPrefs.GetFloat(key);
 		}
-		if (num > GetTime() || num == 0f)
+		if (bestTime > GetTime() || bestTime == 0f)
 		{
-			PlayerPrefs.SetFloat(text, GetTime());
+			PlayerPrefs.SetFloat(key, GetTime());
 		}
 	}
 
@@ -810,7 +785,7 @@ public class PlayerScript : MonoBehaviour
 			yield break;
 		}
 		loading = true;
-		((Component)Camera.main).SendMessage("fadeOut");
+		Camera.main.SendMessage("fadeOut");
 		yield return new WaitForSeconds(1f);
 		Application.LoadLevel(theLevel);
 	}
@@ -822,7 +797,7 @@ public class PlayerScript : MonoBehaviour
 			yield break;
 		}
 		loading = true;
-		((Component)Camera.main).SendMessage("fadeOut");
+		Camera.main.SendMessage("fadeOut");
 		yield return new WaitForSeconds(1f);
 		Application.LoadLevel("GameOver");
 	}
@@ -834,19 +809,19 @@ public class PlayerScript : MonoBehaviour
 			yield break;
 		}
 		loading = true;
-		((Component)Camera.main).SendMessage("fadeOut");
+		Camera.main.SendMessage("fadeOut");
 		yield return new WaitForSeconds(1f);
 		Application.LoadLevel("Statistics");
 	}
 
-	public virtual IEnumerator LoadScretLevel()
+	public virtual IEnumerator LoadSecretLevel()
 	{
 		if (loading)
 		{
 			yield break;
 		}
 		loading = true;
-		((Component)Camera.main).SendMessage("fadeOut");
+		Camera.main.SendMessage("fadeOut");
 		yield return new WaitForSeconds(1f);
 		Application.LoadLevel("SecretLevel");
 	}
@@ -858,18 +833,18 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual bool IsTouchingGround()
 	{
-		Vector3 vector = ((Component)this).transform.TransformDirection(new Vector3(0f, 0f, -1.5f));
+		Vector3 direction = transform.TransformDirection(new Vector3(0f, 0f, -1.5f));
 		RaycastHit raycastHit = default(RaycastHit);
 		bool result = false;
-		Vector3 position = ((Component)this).transform.position;
-		Vector3 position2 = ((Component)this).transform.position;
-		position.x -= 1f;
-		position2.x += 1f;
-		if (Physics.Raycast(position, vector, out raycastHit, 1.5f) && ((Component)raycastHit.collider).tag != "Enemy" && ((Component)raycastHit.collider).tag != "Finish" && ((Component)raycastHit.collider).tag != "Gravity Down" && ((Component)raycastHit.collider).tag != "Gravity Up" && ((Component)raycastHit.collider).tag != "Ignore" && ((Component)raycastHit.collider).tag != "Untagged")
+		Vector3 leftOrigin = transform.position;
+		Vector3 rightOrigin = transform.position;
+		leftOrigin.x -= 1f;
+		rightOrigin.x += 1f;
+		if (Physics.Raycast(leftOrigin, direction, out raycastHit, 1.5f) && raycastHit.collider.tag != "Enemy" && raycastHit.collider.tag != "Finish" && raycastHit.collider.tag != "Gravity Down" && raycastHit.collider.tag != "Gravity Up" && raycastHit.collider.tag != "Ignore" && raycastHit.collider.tag != "Untagged")
 		{
 			result = true;
 		}
-		if (Physics.Raycast(position2, vector, out raycastHit, 1.5f) && ((Component)raycastHit.collider).tag != "Enemy" && ((Component)raycastHit.collider).tag != "Finish" && ((Component)raycastHit.collider).tag != "Gravity Down" && ((Component)raycastHit.collider).tag != "Gravity Up" && ((Component)raycastHit.collider).tag != "Ignore" && ((Component)raycastHit.collider).tag != "Untagged")
+		if (Physics.Raycast(rightOrigin, direction, out raycastHit, 1.5f) && raycastHit.collider.tag != "Enemy" && raycastHit.collider.tag != "Finish" && raycastHit.collider.tag != "Gravity Down" && raycastHit.collider.tag != "Gravity Up" && raycastHit.collider.tag != "Ignore" && raycastHit.collider.tag != "Untagged")
 		{
 			result = true;
 		}
@@ -881,18 +856,18 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual bool IsTouchingCeiling()
 	{
-		Vector3 vector = ((Component)this).transform.TransformDirection(new Vector3(0f, 0f, 1.5f));
+		Vector3 direction = transform.TransformDirection(new Vector3(0f, 0f, 1.5f));
 		RaycastHit raycastHit = default(RaycastHit);
 		bool result = false;
-		Vector3 position = ((Component)this).transform.position;
-		Vector3 position2 = ((Component)this).transform.position;
-		position.x -= 1f;
-		position2.x += 1f;
-		if (Physics.Raycast(position, vector, out raycastHit, 1.5f))
+		Vector3 leftOrigin = transform.position;
+		Vector3 rightOrigin = transform.position;
+		leftOrigin.x -= 1f;
+		rightOrigin.x += 1f;
+		if (Physics.Raycast(leftOrigin, direction, out raycastHit, 1.5f))
 		{
 			result = true;
 		}
-		if (Physics.Raycast(position2, vector, out raycastHit, 1.5f))
+		if (Physics.Raycast(rightOrigin, direction, out raycastHit, 1.5f))
 		{
 			result = true;
 		}
@@ -901,18 +876,18 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual bool WallBehind()
 	{
-		Vector3 vector = ((Component)this).transform.TransformDirection(Vector3.right);
+		Vector3 direction = transform.TransformDirection(Vector3.right);
 		RaycastHit raycastHit = default(RaycastHit);
-		Debug.DrawRay(((Component)this).transform.position, -vector * 1.1f, UnityEngine.Color.blue);
-		return Physics.Raycast(((Component)this).transform.position, -vector, out raycastHit, 1.3f) ? true : false;
+		Debug.DrawRay(transform.position, -direction * 1.1f, Color.blue);
+		return Physics.Raycast(transform.position, -direction, out raycastHit, 1.3f);
 	}
 
 	public virtual bool WallInFront()
 	{
-		Vector3 vector = ((Component)this).transform.TransformDirection(Vector3.left);
+		Vector3 direction = transform.TransformDirection(Vector3.left);
 		RaycastHit raycastHit = default(RaycastHit);
-		Debug.DrawRay(((Component)this).transform.position, -vector * 1.1f, UnityEngine.Color.green);
-		return Physics.Raycast(((Component)this).transform.position, -vector, out raycastHit, 1.3f) ? true : false;
+		Debug.DrawRay(transform.position, -direction * 1.1f, Color.green);
+		return Physics.Raycast(transform.position, -direction, out raycastHit, 1.3f);
 	}
 
 	/// <summary>
@@ -922,7 +897,7 @@ public class PlayerScript : MonoBehaviour
 	{
 		if (!death)
 		{
-			((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, 0f);
+			transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 		}
 	}
 
@@ -985,13 +960,13 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual void EyeBlink()
 	{
-		iTween.ScaleTo(bodyParts.leftEye, iTween.Hash("z", 0.05f, "easeType", iTween.EaseType.easeInOutSine, "delay", 3, "speed", bodyMoveSpeed, "islocal", true, "oncomplete", "EyeBlinkOpen", "oncompletetarget", ((Component)this).gameObject));
+		iTween.ScaleTo(bodyParts.leftEye, iTween.Hash("z", 0.05f, "easeType", iTween.EaseType.easeInOutSine, "delay", 3, "speed", bodyMoveSpeed, "islocal", true, "oncomplete", "EyeBlinkOpen", "oncompletetarget", gameObject));
 		iTween.ScaleTo(bodyParts.rightEye, iTween.Hash("z", 0.05f, "easeType", iTween.EaseType.easeInOutSine, "delay", 3, "speed", bodyMoveSpeed, "islocal", true));
 	}
 
 	public virtual void EyeBlinkOpen()
 	{
-		iTween.ScaleTo(bodyParts.leftEye, iTween.Hash("z", eyeHeight, "easeType", iTween.EaseType.easeInOutSine, "delay", 0.5f, "speed", bodyMoveSpeed, "islocal", true, "oncomplete", "EyeBlink", "oncompletetarget", ((Component)this).gameObject));
+		iTween.ScaleTo(bodyParts.leftEye, iTween.Hash("z", eyeHeight, "easeType", iTween.EaseType.easeInOutSine, "delay", 0.5f, "speed", bodyMoveSpeed, "islocal", true, "oncomplete", "EyeBlink", "oncompletetarget", gameObject));
 		iTween.ScaleTo(bodyParts.rightEye, iTween.Hash("z", eyeHeight, "easeType", iTween.EaseType.easeInOutSine, "delay", 0.5f, "speed", bodyMoveSpeed, "islocal", true));
 	}
 
@@ -1033,8 +1008,8 @@ public class PlayerScript : MonoBehaviour
 		else if (legCounter == 2)
 		{
 			legCounter = 3;
-			float z3 = bodyParts.leftLeg.transform.localPosition.z + 0.5f;
-			bodyParts.leftLeg.transform.localPosition = new Vector3(bodyParts.leftLeg.transform.localPosition.x, bodyParts.leftLeg.transform.localPosition.y, z3);
+			float z = bodyParts.leftLeg.transform.localPosition.z + 0.5f;
+			bodyParts.leftLeg.transform.localPosition = new Vector3(bodyParts.leftLeg.transform.localPosition.x, bodyParts.leftLeg.transform.localPosition.y, z);
 		}
 		else if (legCounter == 3)
 		{
@@ -1057,7 +1032,7 @@ public class PlayerScript : MonoBehaviour
 	{
 		if (!finished && !death)
 		{
-			GameObject track = (GameObject)UnityEngine.Object.Instantiate(walkTrack, bodyParts.leftLeg.transform.position, ((Component)this).transform.rotation);
+			GameObject track = (GameObject)Instantiate(walkTrack, bodyParts.leftLeg.transform.position, transform.rotation);
 			track.transform.localPosition = new Vector3(track.transform.localPosition.x, track.transform.localPosition.y, track.transform.localPosition.z + 10f);
 		}
 	}
@@ -1083,22 +1058,22 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual void CountDeathsUp()
 	{
-		if (!(Application.loadedLevelName == "SecretLevel"))
+		if (Application.loadedLevelName != "SecretLevel")
 		{
-			int num = PlayerPrefs.GetInt("Deaths");
-			num++;
-			PlayerPrefs.SetInt("Deaths", num);
-			int num2 = PlayerPrefs.GetInt("DeathsAll");
-			num2++;
-			if (num2 == 500)
+			int deaths = PlayerPrefs.GetInt("Deaths");
+			deaths++;
+			PlayerPrefs.SetInt("Deaths", deaths);
+			int deathsAll = PlayerPrefs.GetInt("DeathsAll");
+			deathsAll++;
+			if (deathsAll == 500)
 			{
-				((Component)this).gameObject.SendMessage("SubmitAchievement", "D500");
+				gameObject.SendMessage("SubmitAchievement", "D500");
 			}
-			else if (num2 == 1000)
+			else if (deathsAll == 1000)
 			{
-				((Component)this).gameObject.SendMessage("SubmitAchievement", "D1000");
+				gameObject.SendMessage("SubmitAchievement", "D1000");
 			}
-			PlayerPrefs.SetInt("DeathsAll", num2);
+			PlayerPrefs.SetInt("DeathsAll", deathsAll);
 		}
 	}
 
@@ -1109,9 +1084,9 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void CountLivesUp()
 	{
-		int num = PlayerPrefs.GetInt("Lives");
-		num++;
-		PlayerPrefs.SetInt("Lives", num);
+		int lives = PlayerPrefs.GetInt("Lives");
+		lives++;
+		PlayerPrefs.SetInt("Lives", lives);
 	}
 
 	/// <summary>
@@ -1120,18 +1095,18 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual void CountLivesDown()
 	{
-		if (!(Application.loadedLevelName == "SecretLevel") && IsClassicMode())
+		if (Application.loadedLevelName != "SecretLevel" && IsClassicMode())
 		{
-			int num = PlayerPrefs.GetInt("Lives");
-			num--;
-			if (num == 0)
+			int lives = PlayerPrefs.GetInt("Lives");
+			lives--;
+			if (lives == 0)
 			{
 				PlayerPrefs.DeleteAll();
 				StartCoroutine(LoadGameOverScreen());
 			}
 			else
 			{
-				PlayerPrefs.SetInt("Lives", num);
+				PlayerPrefs.SetInt("Lives", lives);
 			}
 		}
 	}
