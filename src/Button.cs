@@ -144,11 +144,11 @@ public class Button : MonoBehaviour
             // "(LVL 3)". When the offset value is 51, the button shows " ( The End )" instead.
             if ((PlayerPrefs.GetInt("Level") - 2) == 51)
             {
-                textMesh.text = (RuntimeServices.op_Addition(textMesh.text, " ( The End )"));
+                textMesh.text = RuntimeServices.op_Addition(textMesh.text, " ( The End )");
             }
             else
             {
-                textMesh.text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(textMesh.text, " (LVL "), (PlayerPrefs.GetInt("Level") - 2)), ")"));
+                textMesh.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(textMesh.text, " (LVL "), (PlayerPrefs.GetInt("Level") - 2)), ")");
             }
         }
         else
@@ -157,10 +157,10 @@ public class Button : MonoBehaviour
             {
                 // A button that shows the level only makes sense with a save, so without one it
                 // removes itself.
-                UnityEngine.Object.Destroy(gameObject);
+                Destroy(gameObject);
             }
         }
-        if ((isDeleteWarning && !IsSavedGame()))
+        if (isDeleteWarning && !IsSavedGame())
         {
             // The delete warning is blanked when there is nothing to delete.
             textMesh.text = string.Empty;
@@ -205,22 +205,22 @@ public class Button : MonoBehaviour
         }
         if (ShowGUIControls())
         {
-            if ((isQuitButton))
+            if (isQuitButton)
             {
-                if ((Application.systemLanguage.ToString() == "German"))
-                    textMesh.text = ("Steuerung");
+                if (Application.systemLanguage.ToString() == "German")
+                    textMesh.text = "Steuerung";
                 else
-                    textMesh.text = ("Controls");
+                    textMesh.text = "Controls";
             }
         }
         // The label starts as "Normal" only when the game was not entered from the menu and Mode
         // is 1, as the retro board is shown then. Otherwise it reads "Retro".
         if (changeLeaderboard)
         {
-            if ((!LoadFromMenu() && GetMode() == 1))
-                textMesh.text = ("Normal");
+            if (!LoadFromMenu() && GetMode() == 1)
+                textMesh.text = "Normal";
             else
-                textMesh.text = ("Retro");
+                textMesh.text = "Retro";
         }
         if (showGameName)
             textMesh.text = PlayerPrefs.GetString("GameName");
@@ -230,16 +230,12 @@ public class Button : MonoBehaviour
     {
         // More than one "Scene Opener" in the scene turns the intro slide off, so it plays at most
         // when a single opener is present.
-        var result = buttonAnimationEnabled && GetSceneOpenerCount() <= 1;
-        return result;
+        return buttonAnimationEnabled && GetSceneOpenerCount() <= 1;
     }
 
     public virtual int GetSceneOpenerCount()
     {
-        GameObject[] array = null;
-        array = GameObject.FindGameObjectsWithTag("Scene Opener");
-        var result = Extensions.get_length(array);
-        return result;
+        return Extensions.get_length(GameObject.FindGameObjectsWithTag("Scene Opener"));
     }
 
     public virtual void StartAnimationCompleted()
@@ -270,19 +266,16 @@ public class Button : MonoBehaviour
 
     public virtual bool LoadFromMenu()
     {
-        var result = (PlayerPrefs.GetInt("FromMenu") == 1);
-        return result;
+        return (PlayerPrefs.GetInt("FromMenu") == 1);
     }
 
     public virtual bool ControllerActive()
     {
-        if ((!(mobile)))
+        if (!mobile)
         {
-            var result = (PlayerPrefs.GetInt("ControllerActive") == 1);
-            return result;
+            return PlayerPrefs.GetInt("ControllerActive") == 1;
         }
-        var result2 = false;
-        return result2;
+        return false;
     }
 
     public virtual void OnMouseEnter()
@@ -320,12 +313,12 @@ public class Button : MonoBehaviour
         if (checkForPopupWindow)
         {
             // An open "PopupWindow" blocks every button underneath it.
-            if ((bool)(UnityEngine.Object)GetPopupObject())
+            if (GetPopupObject())
                 return;
         }
         // A "ButtonPressed" object means some button was already pressed. This check, together
         // with CreateButtonObject right after, lets only the first press start a scene change.
-        if ((!startAnimationCompleted || (bool)(UnityEngine.Object)CheckIfButtonPressed()))
+        if (!startAnimationCompleted || CheckIfButtonPressed())
             return;
         StartCoroutine_Auto(ExecuteSelectAnimation());
         CreateButtonObject();
@@ -424,14 +417,14 @@ public class Button : MonoBehaviour
         var textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
         // This toggles only between "Retro" and "Normal". Any other label leaves the text and the
         // scores unchanged.
-        if ((textMesh.text == "Retro"))
+        if (textMesh.text == "Retro")
         {
-            textMesh.text = (string)"Normal";
+            textMesh.text = "Normal";
             StartCoroutine_Auto(leaderboardController.getScores(true));
         }
-        else if ((textMesh.text == "Normal"))
+        else if (textMesh.text == "Normal")
         {
-            textMesh.text = (string)"Retro";
+            textMesh.text = "Retro";
             StartCoroutine_Auto(leaderboardController.getScores(false));
         }
     }
@@ -441,59 +434,58 @@ public class Button : MonoBehaviour
         var textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
         // These labels and buttons with createNewButtonObject off do not leave the press marker,
         // so they can be pressed again without blocking other buttons.
-        if ((textMesh.text == "Gamecenter" || textMesh.text == "Reset" || !createNewButtonObject))
+        if (textMesh.text == "Gamecenter" || textMesh.text == "Reset" || !createNewButtonObject)
             return;
         // The new empty object exists only to carry the tag, and CheckIfButtonPressed finds it by
         // that tag.
         var buttonObject = new GameObject();
-        buttonObject.tag = ("ButtonPressed");
+        buttonObject.tag = "ButtonPressed";
     }
 
     public virtual void DestroyButtonObject()
     {
-        UnityEngine.Object.Destroy(CheckIfButtonPressed());
+        Destroy(CheckIfButtonPressed());
     }
 
     public virtual GameObject CheckIfButtonPressed()
     {
-        var result = GameObject.FindGameObjectWithTag("ButtonPressed");
-        return result;
+        return GameObject.FindGameObjectWithTag("ButtonPressed");
     }
 
     public virtual void ResetControls()
     {
-        GUITexture guiTexture = GameObject.FindWithTag("ArrowLeft").guiTexture;
-        GUITexture guiTexture2 = GameObject.FindWithTag("ArrowRight").guiTexture;
-        GUITexture guiTexture3 = GameObject.FindWithTag("ArrowUp").guiTexture;
+        GUITexture leftArrow = GameObject.FindWithTag("ArrowLeft").guiTexture;
+        GUITexture rightArrow = GameObject.FindWithTag("ArrowRight").guiTexture;
+        GUITexture upArrow = GameObject.FindWithTag("ArrowUp").guiTexture;
         // Each arrow is restored to its default position saved in PlayerPrefs. SavePosition then
         // makes that default the stored position too.
-        if ((bool)(UnityEngine.Object)guiTexture)
+        if (leftArrow)
         {
-            guiTexture.gameObject.transform.position = new Vector3(PlayerPrefs.GetFloat("ArrowLeftXDef"), PlayerPrefs.GetFloat("ArrowLeftYDef"), PlayerPrefs.GetFloat("ArrowLeftZDef"));
-            var gUIScript = (GUIScript)guiTexture.gameObject.GetComponent("GUIScript");
-            if ((bool)(UnityEngine.Object)gUIScript)
-                gUIScript.SavePosition();
+            leftArrow.gameObject.transform.position = new Vector3(PlayerPrefs.GetFloat("ArrowLeftXDef"), PlayerPrefs.GetFloat("ArrowLeftYDef"), PlayerPrefs.GetFloat("ArrowLeftZDef"));
+            var leftScript = (GUIScript)leftArrow.gameObject.GetComponent("GUIScript");
+            if (leftScript)
+                leftScript.SavePosition();
         }
-        if ((bool)(UnityEngine.Object)guiTexture2)
+        if (rightArrow)
         {
-            guiTexture2.gameObject.transform.position = new Vector3(PlayerPrefs.GetFloat("ArrowRightXDef"), PlayerPrefs.GetFloat("ArrowRightYDef"), PlayerPrefs.GetFloat("ArrowRightZDef"));
-            var gUIScript2 = (GUIScript)guiTexture2.gameObject.GetComponent("GUIScript");
-            if ((bool)(UnityEngine.Object)gUIScript2)
-                gUIScript2.SavePosition();
+            rightArrow.gameObject.transform.position = new Vector3(PlayerPrefs.GetFloat("ArrowRightXDef"), PlayerPrefs.GetFloat("ArrowRightYDef"), PlayerPrefs.GetFloat("ArrowRightZDef"));
+            var rightScript = (GUIScript)rightArrow.gameObject.GetComponent("GUIScript");
+            if (rightScript)
+                rightScript.SavePosition();
         }
-        if ((bool)(UnityEngine.Object)guiTexture3)
+        if (upArrow)
         {
-            guiTexture3.gameObject.transform.position = new Vector3(PlayerPrefs.GetFloat("ArrowUpXDef"), PlayerPrefs.GetFloat("ArrowUpYDef"), PlayerPrefs.GetFloat("ArrowUpZDef"));
-            var gUIScript3 = (GUIScript)guiTexture3.gameObject.GetComponent("GUIScript");
-            if ((bool)(UnityEngine.Object)gUIScript3)
-                gUIScript3.SavePosition();
+            upArrow.gameObject.transform.position = new Vector3(PlayerPrefs.GetFloat("ArrowUpXDef"), PlayerPrefs.GetFloat("ArrowUpYDef"), PlayerPrefs.GetFloat("ArrowUpZDef"));
+            var upScript = (GUIScript)upArrow.gameObject.GetComponent("GUIScript");
+            if (upScript)
+                upScript.SavePosition();
         }
     }
 
     public virtual System.Collections.IEnumerator LoadControlSettings()
     {
         // AudioTyp values 4 and 1 mute the button sound. PlaySound uses the same rule.
-        if ((LoadAudioTyp() != 4 && LoadAudioTyp() != 1))
+        if (LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
             audio.PlayOneShot(buttonSound);
         Camera.main.SendMessage("fadeOut");
         // This wait matches the camera fade-out before the scene is replaced. LoadLevel and
@@ -504,7 +496,6 @@ public class Button : MonoBehaviour
 
     public virtual System.Collections.IEnumerator ExecuteSelectAnimation()
     {
-        var tm = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
         // The select feedback slides the button out and back, taking half a second before the
         // return.
         ButtonAnimationActive();
@@ -520,10 +511,10 @@ public class Button : MonoBehaviour
 
     public virtual void OpenGooglePlayGames()
     {
-        var gameObject = GameObject.FindGameObjectWithTag("GoogleGamesManager");
+        var googleGamesManager = GameObject.FindGameObjectWithTag("GoogleGamesManager");
         PlaySound();
-        if ((bool)(UnityEngine.Object)gameObject)
-            gameObject.SendMessage("StartGooglePlayGames");
+        if (googleGamesManager)
+            googleGamesManager.SendMessage("StartGooglePlayGames");
     }
 
     public virtual void OpenGamecenterAchievements()
@@ -534,10 +525,10 @@ public class Button : MonoBehaviour
 
     public virtual void OpenGooglePlayGamesAchievements()
     {
-        var gameObject = GameObject.FindGameObjectWithTag("GoogleGamesManager");
+        var googleGamesManager = GameObject.FindGameObjectWithTag("GoogleGamesManager");
         PlaySound();
-        if ((bool)(UnityEngine.Object)gameObject)
-            gameObject.SendMessage("StartGooglePlayGamesAchievements");
+        if (googleGamesManager)
+            googleGamesManager.SendMessage("StartGooglePlayGamesAchievements");
     }
 
     public virtual void AskForSignIn()
@@ -547,11 +538,11 @@ public class Button : MonoBehaviour
 
     public virtual void CustomSignIn()
     {
-        if ((bool)UseGooglePlayGames())
+        if (UseGooglePlayGames())
         {
-            var gameObject = GameObject.FindGameObjectWithTag("GoogleGamesManager");
-            if ((bool)(UnityEngine.Object)gameObject)
-                gameObject.SendMessage("CustomSignIn");
+            var googleGamesManager = GameObject.FindGameObjectWithTag("GoogleGamesManager");
+            if (googleGamesManager)
+                googleGamesManager.SendMessage("CustomSignIn");
         }
     }
 
@@ -571,8 +562,7 @@ public class Button : MonoBehaviour
     {
         // A Level of 0, which is also what PlayerPrefs returns for a missing key, means no save
         // exists.
-        var result = (PlayerPrefs.GetInt("Level") != 0);
-        return result;
+        return (PlayerPrefs.GetInt("Level") != 0);
     }
 
     public virtual void LoadGame()
@@ -629,8 +619,8 @@ public class Button : MonoBehaviour
     {
         // When the game was entered from the menu, a request for Statistics goes back to MainMenu
         // instead.
-        if ((theLevel == "Statistics" && PlayerPrefs.GetInt("FromMenu") == 1))
-            theLevel = (string)"MainMenu";
+        if (theLevel == "Statistics" && PlayerPrefs.GetInt("FromMenu") == 1)
+            theLevel = "MainMenu";
         PlaySound();
         Camera.main.SendMessage("fadeOut");
         yield return new WaitForSeconds(1);
@@ -639,7 +629,7 @@ public class Button : MonoBehaviour
 
     public virtual void PlaySound()
     {
-        if ((LoadAudioTyp() != 4 && LoadAudioTyp() != 1))
+        if (LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
             audio.PlayOneShot(buttonSound);
     }
 
@@ -650,8 +640,7 @@ public class Button : MonoBehaviour
 
     public virtual GameObject GetPopupObject()
     {
-        var result = GameObject.FindGameObjectWithTag("PopupWindow");
-        return result;
+        return GameObject.FindGameObjectWithTag("PopupWindow");
     }
 
     public virtual bool IsStartAnimationCompleted()
@@ -661,53 +650,44 @@ public class Button : MonoBehaviour
 
     public virtual bool IsMobile()
     {
-        var result = (PlayerPrefs.GetInt("UseTouchInput") == 1);
-        return result;
+        return (PlayerPrefs.GetInt("UseTouchInput") == 1);
     }
 
     public virtual bool ShowGUIControls()
     {
-        var result = (PlayerPrefs.GetInt("UseTouchControls") == 1);
-        return result;
+        return (PlayerPrefs.GetInt("UseTouchControls") == 1);
     }
 
     public virtual bool UseGamecenter()
     {
-        var result = (PlayerPrefs.GetInt("DeviceUseGameCenter") == 1);
-        return result;
+        return (PlayerPrefs.GetInt("DeviceUseGameCenter") == 1);
     }
 
     public virtual bool UseGooglePlayGames()
     {
-        var result = (PlayerPrefs.GetInt("DeviceUseGooglePlayGames") == 1);
-        return result;
+        return (PlayerPrefs.GetInt("DeviceUseGooglePlayGames") == 1);
     }
 
     public virtual bool SetActive()
     {
-        var result = false;
-        if ((!(startAnimationCompleted)))
-            return result;
+        if (!startAnimationCompleted)
+            return false;
         ButtonAnimationActive();
-        result = true;
-        return result;
+        return true;
     }
 
     public virtual bool SetInactive()
     {
-        var result = false;
-        if ((!(startAnimationCompleted)))
-            return result;
+        if (!startAnimationCompleted)
+            return false;
         ButtonAnimationInactive();
-        result = true;
-        return result;
+        return true;
     }
 
     public virtual bool DisableHighlight()
     {
         ButtonAnimationInactive();
-        var result = true;
-        return result;
+        return true;
     }
 
     public virtual void SelectButton()
@@ -725,14 +705,14 @@ public class Button : MonoBehaviour
         // The move is relative, by moveValue along the axis named in moveDirection. The sign flips
         // when movePositive is false. useSpeed picks a speed-based tween instead of a fixed
         // moveTime.
-        if ((!buttonAnimation.movePositive))
+        if (!buttonAnimation.movePositive)
         {
             if (buttonAnimation.useSpeed)
                 iTween.MoveBy(gameObject, iTween.Hash(new object[] { buttonAnimation.moveDirection, -buttonAnimation.moveValue, "easetype", iTween.EaseType.linear, "speed", buttonAnimation.moveSpeed }));
             else
                 iTween.MoveBy(gameObject, iTween.Hash(new object[] { buttonAnimation.moveDirection, -buttonAnimation.moveValue, "easetype", iTween.EaseType.linear, "time", buttonAnimation.moveTime }));
         }
-        else if ((buttonAnimation.useSpeed))
+        else if (buttonAnimation.useSpeed)
             iTween.MoveBy(gameObject, iTween.Hash(new object[] { buttonAnimation.moveDirection, buttonAnimation.moveValue, "easetype", iTween.EaseType.linear, "speed", buttonAnimation.moveSpeed }));
         else
             iTween.MoveBy(gameObject, iTween.Hash(new object[] { buttonAnimation.moveDirection, buttonAnimation.moveValue, "easetype", iTween.EaseType.linear, "time", buttonAnimation.moveTime }));
@@ -742,7 +722,7 @@ public class Button : MonoBehaviour
     {
         // The release moves back to the absolute startPosition, so repeated hovers cannot make the
         // button drift.
-        if ((buttonAnimation.useSpeed))
+        if (buttonAnimation.useSpeed)
             iTween.MoveTo(gameObject, iTween.Hash(new object[] { "position", startPosition, "easetype", iTween.EaseType.linear, "speed", buttonAnimation.moveSpeed }));
         else
             iTween.MoveTo(gameObject, iTween.Hash(new object[] { "position", startPosition, "easetype", iTween.EaseType.linear, "time", buttonAnimation.moveTime }));
