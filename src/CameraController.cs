@@ -28,17 +28,17 @@ public virtual void Start()
 	// false mobile flag never turns one off.
 	if(ChangeCamera())
 	{
-		if((followAtXMobile == true))
-			followAtX = (followAtXMobile == true);
-		if((followAtYMobile == true))
-			followAtY = (followAtYMobile == true);
-		if((centerCameraMobile == true))
-			centerCamera = (centerCameraMobile == true);
+		if(followAtXMobile)
+			followAtX = followAtXMobile;
+		if(followAtYMobile)
+			followAtY = followAtYMobile;
+		if(centerCameraMobile)
+			centerCamera = centerCameraMobile;
 	}
 	target = GameObject.FindGameObjectWithTag("Player");
 	// Any listed device whose pref is 1 keeps the zone. With useDeviceCheck on and an empty list,
 	// nothing matches.
-	if(((useDeviceCheck == true) && !(foundDevice == true)))
+	if(useDeviceCheck && !foundDevice)
 	{
 		int i = 0;
 		CustomTargetDevice[] devices = deviceRecognizer;
@@ -46,20 +46,20 @@ public virtual void Start()
 		for(; (i < devices.Length); i++)
 		{
 			CustomTargetDevice dtype = devices[i];
-			if((CheckDevice(dtype) == true))
-				foundDevice = (true == true);
+			if(CheckDevice(dtype))
+				foundDevice = true;
 		}
 	}
 	// Destroys the whole GameObject, not only this component.
-	if(((useDeviceCheck == true) && !(foundDevice == true)))
+	if(useDeviceCheck && !foundDevice)
 		GameObject.Destroy(gameObject);
 }
 
 public virtual void LateUpdate()
 {
-	if((follow == true))
+	if(follow)
 	{
-		if((target == null))
+		if(target == null)
 			target = GameObject.FindGameObjectWithTag("Player");
 		// Player offset from the zone's left or bottom edge. For example, with zone x 10, scale 4
 		// and the player at 9, the offset is 9 - 8 = 1, which is inside 0..4.
@@ -67,9 +67,9 @@ public virtual void LateUpdate()
 		var startY = (GetStartY() - target.transform.position.y) * -1;
 		float newPos;
 		Vector3 cameraPos;
-		if((((followAtX == true) && !(startX < 0)) && !(startX > transform.localScale.x)))
+		if(followAtX && !(startX < 0) && !(startX > transform.localScale.x))
 		{
-			if((centerCamera == true))
+			if(centerCamera)
 			{
 				newPos = target.transform.position.x;
 				cameraPos = Camera.main.transform.position;
@@ -84,9 +84,9 @@ public virtual void LateUpdate()
 				Camera.main.transform.position = cameraPos;
 			}
 		}
-		if(((followAtY == true) && !(startY < 0)) && !(startY > transform.localScale.y))
+		if(followAtY && !(startY < 0) && !(startY > transform.localScale.y))
 		{
-			if((centerCamera == true))
+			if(centerCamera)
 			{
 				newPos = target.transform.position.y;
 				cameraPos = Camera.main.transform.position;
@@ -106,24 +106,24 @@ public virtual void LateUpdate()
 
 public virtual void OnTriggerEnter(Collider other)
 {
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 	{
-		if((target == null))
+		if(target == null)
 			target = GameObject.FindGameObjectWithTag("Player");
 		// Each followed axis keeps its own offset.
-		if((followAtX == true))
+		if(followAtX)
 			startDiff = (Camera.main.transform.position.x - target.transform.position.x);
-		if((followAtY == true))
+		if(followAtY)
 			startDiffY = (Camera.main.transform.position.y - target.transform.position.y);
-		follow = (true == true);
+		follow = true;
 	}
 }
 
 public virtual void OnTriggerExit(Collider other)
 {
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 	{
-		follow = (false == true);
+		follow = false;
 		startDiff = 0;
 	}
 }

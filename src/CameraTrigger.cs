@@ -10,7 +10,7 @@ public float newPosition;
 
 public virtual void OnTriggerEnter(Collider other)
 {
-	if((cam == null))
+	if(cam == null)
 		return;
 	// The shift is relative and fires for any collider: x 5 with newPosition 10 gives 15, then 25.
 	var posXX = (cam.transform.position.x + newPosition);

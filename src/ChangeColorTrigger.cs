@@ -7,7 +7,7 @@ public Color newColor;
 
 public virtual void OnTriggerEnter(Collider other)
 {
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 	{
 		var cam = Camera.main;
 		// The colour stays after the player leaves, and nothing here restores it.

@@ -87,7 +87,7 @@ public class DeviceSetter : MonoBehaviour
 		// Writes all eleven flags every run, so deselected devices are reset to 0.
 		for(int i = 0; i <= 10; i++) 
 		{		
-			if((SearchInTargetList(i))) 	PlayerPrefs.SetInt(StringForEnum(i), 1);
+			if(SearchInTargetList(i)) 	PlayerPrefs.SetInt(StringForEnum(i), 1);
 			else							PlayerPrefs.SetInt(StringForEnum(i), 0);
 		}		
 	}

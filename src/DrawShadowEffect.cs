@@ -28,7 +28,7 @@ public DrawShadowEffect()
 
 public virtual void Start()
 {
-	if((useBlock == true))
+	if(useBlock)
 		SetBlock();
 	SetShadow();
 }
@@ -53,20 +53,20 @@ public virtual void SetBlock()
 	scale.z = scaleZZ;
 	g.transform.localScale = scale;
 	// Assigning a parent keeps world position and size, so the values above stay in world units.
-	if((setAsParent == true))
+	if(setAsParent)
 		g.transform.parent = transform;
 }
 
 public virtual void SetShadow()
 {
 	// all covers top, left and right. Bottom is placed only by its own flag.
-	if(((top == true) || (all == true)))
+	if(top || all)
 		SetShadowAtTop();
-	if((bottom == true))
+	if(bottom)
 		SetShadowAtBottom();
-	if(((left == true) || (all == true)))
+	if(left || all)
 		SetShadowAtLeft();
-	if(((right == true) || (all == true)))
+	if(right || all)
 		SetShadowAtRight();
 }
 
@@ -85,7 +85,7 @@ public virtual void SetShadowAtTop()
 	var scale = g.transform.localScale;
 	scale.x = scaleXX;
 	g.transform.localScale = scale;
-	if((setAsParent == true))
+	if(setAsParent)
 		g.transform.parent = transform;
 }
 
@@ -102,7 +102,7 @@ public virtual void SetShadowAtBottom()
 	var scale = g.transform.localScale;
 	scale.x = scaleXX;
 	g.transform.localScale = scale;
-	if((setAsParent == true))
+	if(setAsParent)
 		g.transform.parent = transform;
 }
 
@@ -121,7 +121,7 @@ public virtual void SetShadowAtLeft()
 	var scale = g.transform.localScale;
 	scale.x = scaleXX;
 	g.transform.localScale = scale;
-	if((setAsParent == true))
+	if(setAsParent)
 		g.transform.parent = transform;
 }
 
@@ -138,7 +138,7 @@ public virtual void SetShadowAtRight()
 	var scale = g.transform.localScale;
 	scale.x = scaleXX;
 	g.transform.localScale = scale;
-	if((setAsParent == true))
+	if(setAsParent)
 		g.transform.parent = transform;
 }
 }

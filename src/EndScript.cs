@@ -14,7 +14,7 @@ public float delay = 2;
 public virtual void OnTriggerEnter(Collider other)
 {
 	// Each player entry starts another coroutine.
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 		StartCoroutine(LoadNextLevel());
 }
 

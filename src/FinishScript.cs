@@ -18,28 +18,28 @@ public virtual void Start()
 
 public virtual void OnTriggerEnter(Collider other)
 {
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 	{
 		// Children are detached before scaling so they keep their size, and they stay detached.
-		if((unparentChild == true))
+		if(unparentChild)
 			UnparentChildren(transform);
 		// smaller shrinks x and y to 0. Otherwise they double, e.g. (1, 1) becomes (2, 2).
-		if((smaller == true))
+		if(smaller)
 			iTween.ScaleTo(gameObject, iTween.Hash("y", 0, "x", 0, "easeType", iTween.EaseType.linear, "time", 0.5f, "islocal", true));
 		else 
 			iTween.ScaleTo(gameObject, iTween.Hash("y", (startScale.y * 2), "x", (startScale.x * 2), "easeType", iTween.EaseType.linear, "time", 0.5f, "islocal", true));
-		if(((useSphere == true) && (obj != null)))
+		if(useSphere && (obj != null))
 			CreateSphere();
 	}
 }
 
 public virtual void OnTriggerExit(Collider other)
 {
-	if((useTriggerExit != true))
+	if(!useTriggerExit)
 		return;
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 	{
-		if((unparentChild == true))
+		if(unparentChild)
 			UnparentChildren(transform);
 		// Restores all three axes to startScale.
 		iTween.ScaleTo(gameObject, iTween.Hash("scale", startScale, "easeType", iTween.EaseType.linear, "time", 0.3f, "islocal", true));
@@ -59,7 +59,7 @@ public virtual void UnparentChildren(Transform tf)
 public virtual void CreateSphere()
 {
 	// Cleared first so each finish point creates at most one sphere.
-	useSphere = (false == true);
+	useSphere = false;
 	GameObject b = null;
 	b = ((GameObject)(Instantiate(obj, transform.position, Quaternion.identity)));
 	var posZZ = (b.transform.position.z + 5);

@@ -18,14 +18,14 @@ public bool vertical;
 /// </summary>
 public virtual void OnGUI()
 {
-	if((horizontal == true))
+	if(horizontal)
 	{
 		for(int i = 1; (i < ((Screen.height / height))); i++)
 		{
 			DrawHorizontalLineAtPosition(i);
 		}
 	}
-	if((vertical == true))
+	if(vertical)
 	{
 		for(int i = 1; (i < ((Screen.width / height))); i++)
 		{

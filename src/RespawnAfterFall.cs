@@ -5,7 +5,7 @@ using UnityEngine;
 public class RespawnAfterFall : MonoBehaviour {
 public virtual void OnTriggerEnter(Collider other)
 {
-	if((other.gameObject.tag == "Player"))
+	if(other.gameObject.tag == "Player")
 	{
 		// Only height resets, to 40. x and z keep the position of the fall.
 		var respawnPos = 40;

@@ -11,16 +11,16 @@ public bool cameraScript;
 /// </summary>
 public virtual void Awake()
 {
-	if((cameraScript == true))
+	if(cameraScript)
 	{
 		var script = (AspectUtility)(((gameObject.GetComponent(typeof(AspectUtility))) as AspectUtility));
-		if((script != null))
+		if(script != null)
 			Destroy(script);
 	}
-	if((gradientScript == true))
+	if(gradientScript)
 	{
 		var script = (GradientBackground)(((gameObject.GetComponent(typeof(GradientBackground))) as GradientBackground));
-		if((script != null))
+		if(script != null)
 			Destroy(script);
 	}
 }

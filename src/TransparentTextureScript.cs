@@ -25,9 +25,9 @@ public virtual void OnGUI()
 		print(alpha);
 		// Clamp to endAlpha..startAlpha in 0..1. The defaults give 0.39..0.78, so the first 22
 		// strips sit at the cap.
-		if((alpha < (endAlpha / 255)))
+		if(alpha < (endAlpha / 255))
 			alpha = (endAlpha / 255);
-		if((alpha > (startAlpha / 255)))
+		if(alpha > (startAlpha / 255))
 			alpha = (startAlpha / 255);
 		var color = GUI.color;
 		color.a = alpha;
