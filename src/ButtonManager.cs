@@ -183,7 +183,7 @@ public class ButtonManager : MonoBehaviour {
 		return GameObject.FindGameObjectWithTag("PopupWindow");
 	}
 	public virtual bool IsMobile () {
-		return (PlayerPrefs.GetInt("UseTouchInput") != 1 ? 0 : 1) != 0;
+		return PlayerPrefs.GetInt("UseTouchInput") == 1;
 	}
 
 }

@@ -24,7 +24,7 @@ public class ButtonSwitcher : MonoBehaviour {
 	}
 	
 	public virtual bool IsMobile () {
-		return (PlayerPrefs.GetInt("UseTouchInput") != 1 ? 0 : 1) != 0;
+		return PlayerPrefs.GetInt("UseTouchInput") == 1;
 	}
 
 }

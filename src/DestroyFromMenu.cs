@@ -12,7 +12,7 @@ public class DestroyFromMenu : MonoBehaviour {
 	}
 
 	public virtual bool  LoadFromMenu () {
-		return (PlayerPrefs.GetInt("FromMenu") != 1 ? 0 : 1) != 0;
+		return PlayerPrefs.GetInt("FromMenu") == 1;
 	}
 
 }

@@ -16,7 +16,7 @@ public class FontChanger : MonoBehaviour {
 
 	public bool CheckDevice ( CustomTargetDevice dtype) {
 		// A device counts as matched only when its flag is exactly 1; unset keys read as 0.
-		return PlayerPrefs.GetInt(StringForEnum((int)dtype)) == 1 ? true : false;
+		return PlayerPrefs.GetInt(StringForEnum((int)dtype)) == 1;
 	}
 	
 	// returns the PlayerPrefs string for a given number

@@ -43,7 +43,7 @@ public class InitValues : MonoBehaviour {
 	}
 
 	public virtual bool UseGamecenter () {
-		return (PlayerPrefs.GetInt("DeviceUseGameCenter") != 1 ? 0 : 1) != 0;
+		return PlayerPrefs.GetInt("DeviceUseGameCenter") == 1;
 	}
 
 }

@@ -51,7 +51,7 @@ public class MenuTrigger : MonoBehaviour {
 	
 	public virtual bool IsSavedGame () {
 		// Modes 1 and 2 count as saved games; CreateNew* sets them.
-		return (PlayerPrefs.GetInt("Mode") == 1 || PlayerPrefs.GetInt("Mode") == 2 ? 1 : 0) != 0;
+		return PlayerPrefs.GetInt("Mode") == 1 || PlayerPrefs.GetInt("Mode") == 2;
 	}
 	
 	public virtual void LoadGame () {

@@ -11,7 +11,7 @@ public class MobilePositionChange : MonoBehaviour {
 	}
 
 	public virtual bool ShowTouchControls () {
-		return (PlayerPrefs.GetInt("UseTouchControls") != 1 ? 0 : 1) != 0;
+		return PlayerPrefs.GetInt("UseTouchControls") == 1;
 	}
 
 }

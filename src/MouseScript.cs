@@ -251,6 +251,6 @@ public class MouseScript : MonoBehaviour {
 	}
 	
 	public bool UseTouch() {
-		return PlayerPrefs.GetInt("UseTouchInput") == 1 ? true : false; 
+		return PlayerPrefs.GetInt("UseTouchInput") == 1; 
 	}
 }

@@ -47,11 +47,11 @@ public class PauseScript : MonoBehaviour {
     }
 
 	public bool ShowPauseButton() {
-		return PlayerPrefs.GetInt("ShowPauseButton") == 1 ? true : false; 
+		return PlayerPrefs.GetInt("ShowPauseButton") == 1; 
 	}
 
 	public bool CheckDevice ( CustomTargetDevice dtype) {
-		return PlayerPrefs.GetInt(StringForEnum((int)dtype)) == 1 ? true : false;
+		return PlayerPrefs.GetInt(StringForEnum((int)dtype)) == 1;
 	}
 	
 	// returns the PlayerPrefs string for a given number

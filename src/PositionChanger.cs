@@ -13,7 +13,7 @@ public class PositionChanger : MonoBehaviour {
 	}
 
 	public bool CheckDevice ( CustomTargetDevice dtype) {
-		return PlayerPrefs.GetInt(StringForEnum((int)dtype)) == 1 ? true : false;
+		return PlayerPrefs.GetInt(StringForEnum((int)dtype)) == 1;
 	}
 	
 	// returns the PlayerPrefs string for a given number

@@ -115,21 +115,21 @@ public class RandomBackground : MonoBehaviour {
 	/// scene.
 	/// </summary>
 	public virtual bool  CheckColor ( CustomColor col  ){
-		int result;
+		bool result;
 		if (col.portal && GameObject.FindGameObjectsWithTag("Portal").Length > 0)
-			result = 0;
+			result = false;
 		else if (col.gravityDown && GameObject.FindGameObjectsWithTag("Gravity Down").Length > 0)
-			result = 0;
+			result = false;
 		else if (col.gravityUp && GameObject.FindGameObjectsWithTag("Gravity Up").Length > 0)
-			result = 0;
+			result = false;
 		else if (col.laser && GameObject.FindGameObjectsWithTag("Laser").Length > 0)
-			result = 0;
+			result = false;
 		else if (col.key && GameObject.FindGameObjectsWithTag("Key").Length > 0)
-			result = 0;
+			result = false;
 		else
-			result = 1;
+			result = true;
 		
-		return result != 0;
+		return result;
 	}
 
 }

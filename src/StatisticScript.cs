@@ -77,6 +77,6 @@ public class StatisticScript : MonoBehaviour {
 	}
 
 	public bool UseGamecenter() {
-			return PlayerPrefs.GetInt("DeviceUseGameCenter") == 1 ? true : false; 
+			return PlayerPrefs.GetInt("DeviceUseGameCenter") == 1; 
 	}
 }

@@ -15,7 +15,7 @@ public class Walkway : MonoBehaviour {
 
 	 
 	public virtual bool  MoveRight (){
-		return (moveSpeed > 0 ? 1 : 0) != 0;
+		return moveSpeed > 0;
 	}
 
 	 
