@@ -40,12 +40,8 @@ public virtual void Start()
 	// nothing matches.
 	if(useDeviceCheck && !foundDevice)
 	{
-		int i = 0;
-		CustomTargetDevice[] devices = deviceRecognizer;
-
-		for(; (i < devices.Length); i++)
+		foreach(CustomTargetDevice dtype in deviceRecognizer)
 		{
-			CustomTargetDevice dtype = devices[i];
 			if(CheckDevice(dtype))
 				foundDevice = true;
 		}

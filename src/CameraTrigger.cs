@@ -13,9 +13,8 @@ public virtual void OnTriggerEnter(Collider other)
 	if(cam == null)
 		return;
 	// The shift is relative and fires for any collider: x 5 with newPosition 10 gives 15, then 25.
-	var posXX = (cam.transform.position.x + newPosition);
 	var pos = cam.transform.position;
-	pos.x = posXX;
+	pos.x = cam.transform.position.x + newPosition;
 	cam.transform.position = pos;
 }
 }

@@ -158,8 +158,6 @@ public class DeviceSetter : MonoBehaviour
 	
 	public virtual int GetSceneOpenerCount ()
 	{
-		GameObject[] g = null;
-		g = GameObject.FindGameObjectsWithTag("Scene Opener");
-		return g.Length;
+		return GameObject.FindGameObjectsWithTag("Scene Opener").Length;
 	}
 }

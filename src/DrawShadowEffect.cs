@@ -37,20 +37,17 @@ public virtual void SetBlock()
 {
 	// Backing block one unit larger in x and y and one smaller in z, e.g. scale (4, 2, 2) becomes
 	// (5, 3, 1).
-	var g = ((GameObject)(Instantiate(obj)));
+	var g = (GameObject)Instantiate(obj);
 	g.transform.position = transform.position;
 	g.transform.localScale = transform.localScale;
-	var scaleXX = (g.transform.localScale.x + 1);
 	var scale = g.transform.localScale;
-	scale.x = scaleXX;
+	scale.x += 1;
 	g.transform.localScale = scale;
-	var scaleYY = (g.transform.localScale.y + 1);
 	scale = g.transform.localScale;
-	scale.y = scaleYY;
+	scale.y += 1;
 	g.transform.localScale = scale;
-	var scaleZZ = (g.transform.localScale.z - 1);
 	scale = g.transform.localScale;
-	scale.z = scaleZZ;
+	scale.z -= 1;
 	g.transform.localScale = scale;
 	// Assigning a parent keeps world position and size, so the values above stay in world units.
 	if(setAsParent)
@@ -72,18 +69,16 @@ public virtual void SetShadow()
 
 public virtual void SetShadowAtTop()
 {
-	var g = ((GameObject)(Instantiate(obj)));
+	var g = (GameObject)Instantiate(obj);
 	g.transform.position = transform.position;
 	// E.g. with this object at y 0, scale y 4 and piece scale y 1, the piece centre is 2 + 0.5 ×
 	// 2.5 = 3.25.
-	var posYY = ((transform.position.y + (transform.localScale.y / 2)) + ((g.transform.localScale.y / 2) * multi));
 	var pos = g.transform.position;
-	pos.y = posYY;
+	pos.y = (transform.position.y + (transform.localScale.y / 2)) + ((g.transform.localScale.y / 2) * multi);
 	g.transform.position = pos;
 	// Length is one tenth of this object's width plus et, e.g. width 20 and et 0.5 give 2.5.
-	var scaleXX = ((transform.localScale.x / 10) + et);
 	var scale = g.transform.localScale;
-	scale.x = scaleXX;
+	scale.x = (transform.localScale.x / 10) + et;
 	g.transform.localScale = scale;
 	if(setAsParent)
 		g.transform.parent = transform;
@@ -91,16 +86,14 @@ public virtual void SetShadowAtTop()
 
 public virtual void SetShadowAtBottom()
 {
-	var g = ((GameObject)(Instantiate(obj)));
+	var g = (GameObject)Instantiate(obj);
 	g.transform.rotation = Quaternion.Euler(-90, 0, 0);
 	g.transform.position = transform.position;
-	var posYY = ((transform.position.y - (transform.localScale.y / 2)) - ((g.transform.localScale.y / 2) * multi));
 	var pos = g.transform.position;
-	pos.y = posYY;
+	pos.y = (transform.position.y - (transform.localScale.y / 2)) - ((g.transform.localScale.y / 2) * multi);
 	g.transform.position = pos;
-	var scaleXX = ((transform.localScale.x / 10) + eb);
 	var scale = g.transform.localScale;
-	scale.x = scaleXX;
+	scale.x = (transform.localScale.x / 10) + eb;
 	g.transform.localScale = scale;
 	if(setAsParent)
 		g.transform.parent = transform;
@@ -108,18 +101,16 @@ public virtual void SetShadowAtBottom()
 
 public virtual void SetShadowAtLeft()
 {
-	var g = ((GameObject)(Instantiate(obj)));
+	var g = (GameObject)Instantiate(obj);
 	g.transform.rotation = Quaternion.Euler(0, -270, -90);
 	g.transform.position = transform.position;
 	// The offset uses the piece's scale.x before it is overwritten below.
-	var posXX = ((transform.position.x - (transform.localScale.x / 2)) - ((g.transform.localScale.x / 2) * multi));
 	var pos = g.transform.position;
-	pos.x = posXX;
+	pos.x = (transform.position.x - (transform.localScale.x / 2)) - ((g.transform.localScale.x / 2) * multi);
 	g.transform.position = pos;
 	// Side pieces take their length from this object's height.
-	var scaleXX = ((transform.localScale.y / 10) + el);
 	var scale = g.transform.localScale;
-	scale.x = scaleXX;
+	scale.x = (transform.localScale.y / 10) + el;
 	g.transform.localScale = scale;
 	if(setAsParent)
 		g.transform.parent = transform;
@@ -127,16 +118,14 @@ public virtual void SetShadowAtLeft()
 
 public virtual void SetShadowAtRight()
 {
-	var g = ((GameObject)(Instantiate(obj)));
+	var g = (GameObject)Instantiate(obj);
 	g.transform.rotation = Quaternion.Euler(0, -90, 90);
 	g.transform.position = transform.position;
-	var posXX = ((transform.position.x + (transform.localScale.x / 2)) + ((g.transform.localScale.x / 2) * multi));
 	var pos = g.transform.position;
-	pos.x = posXX;
+	pos.x = (transform.position.x + (transform.localScale.x / 2)) + ((g.transform.localScale.x / 2) * multi);
 	g.transform.position = pos;
-	var scaleXX = ((transform.localScale.y / 10) + er);
 	var scale = g.transform.localScale;
-	scale.x = scaleXX;
+	scale.x = (transform.localScale.y / 10) + er;
 	g.transform.localScale = scale;
 	if(setAsParent)
 		g.transform.parent = transform;

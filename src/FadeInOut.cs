@@ -50,8 +50,6 @@ public class FadeInOut : MonoBehaviour {
 	
 	public virtual int GetSceneOpenerCount ()
 	{
-		GameObject[] g = null;
-		g = GameObject.FindGameObjectsWithTag("Scene Opener");
-		return g.Length;
+		return GameObject.FindGameObjectsWithTag("Scene Opener").Length;
 	}
 }

@@ -60,11 +60,9 @@ public virtual void CreateSphere()
 {
 	// Cleared first so each finish point creates at most one sphere.
 	useSphere = false;
-	GameObject b = null;
-	b = ((GameObject)(Instantiate(obj, transform.position, Quaternion.identity)));
-	var posZZ = (b.transform.position.z + 5);
+	GameObject b = (GameObject)Instantiate(obj, transform.position, Quaternion.identity);
 	var pos = b.transform.position;
-	pos.z = posZZ;
+	pos.z += 5;
 	b.transform.position = pos;
 	iTween.ScaleTo(b, iTween.Hash("y", (b.transform.localScale.y * 10), "x", (b.transform.localScale.x * 10), "easeType", iTween.EaseType.linear, "time", 3));
 }

@@ -23,8 +23,6 @@ public class FirstStart : MonoBehaviour {
 	
 	public virtual int GetSceneOpenerCount ()
 	{
-		GameObject[] g = null;
-		g = GameObject.FindGameObjectsWithTag("Scene Opener");
-		return g.Length;
+		return GameObject.FindGameObjectsWithTag("Scene Opener").Length;
 	}
 }

@@ -39,8 +39,7 @@ public virtual void DrawHorizontalLineAtPosition(int pos)
 	// Alpha fields are 0..255, while GUI colour expects 0..1.
 	var alpha = (firstAlpha / 255);
 	var color = GUI.color;
-	var colora = (alpha);
-	color.a = colora;
+	color.a = alpha;
 	GUI.color = color;
 	GUI.depth = drawDepth;
 	GUI.DrawTexture(new Rect(0, (height * pos), Screen.width, (height / 2)), firstTexture);
@@ -50,8 +49,7 @@ public virtual void DrawVerticalAtPosition(int pos)
 {
 	var alpha = (firstAlpha / 255);
 	var color = GUI.color;
-	var colora = (alpha);
-	color.a = colora;
+	color.a = alpha;
 	GUI.color = color;
 	GUI.depth = drawDepth;
 	GUI.DrawTexture(new Rect((height * pos), 0, (height / 2), Screen.height), firstTexture);

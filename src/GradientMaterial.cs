@@ -5,7 +5,7 @@ using UnityEngine;
 public class GradientMaterial : MonoBehaviour {
 public virtual void Start()
 {
-	var mf = (((GetComponent(typeof(MeshFilter)) as MeshFilter)));
+	var mf = GetComponent(typeof(MeshFilter)) as MeshFilter;
 	// Red at u = 0 to green at u = 1. mf.mesh edits this object's own copy.
 	var mesh = mf.mesh;
 	Vector2[] uvs = mesh.uv;

@@ -38,46 +38,32 @@ public class LaserEnemy : MonoBehaviour {
 		
 		// The beam is a stretched copy of line, centred between the emitter and endObject.
 		clone = (GameObject)Instantiate(line, middle, Quaternion.identity);
-		{
-			var position = clone.transform.position;
-            // z 5 places the beam slightly apart from the hazards on the play plane.
-            int MoveToZIndex = 5;
-			position.z = MoveToZIndex;
-			clone.transform.position = position;
-		}
+		var position = clone.transform.position;
+		// z 5 places the beam slightly apart from the hazards on the play plane.
+		int MoveToZIndex = 5;
+		position.z = MoveToZIndex;
+		clone.transform.position = position;
 		// Scale is the distance along the firing axis, signed by direction; emitter x 0 and end x
 		// 8 give 8.
 		if (shootPositive) {
 			if (shootAt == "x") {
-				float tempValue = endObject.transform.position.x - transform.position.x;
-				{
-					var scale = clone.transform.localScale;
-					scale.x = tempValue;
-					clone.transform.localScale = scale;
-				}
+				var scale = clone.transform.localScale;
+				scale.x = endObject.transform.position.x - transform.position.x;
+				clone.transform.localScale = scale;
 			} else {
-				float tempValue = endObject.transform.position.y - transform.position.y;
-				{
-					var scale = clone.transform.localScale;
-					scale.y = tempValue;
-					clone.transform.localScale = scale;
-				}
+				var scale = clone.transform.localScale;
+				scale.y = endObject.transform.position.y - transform.position.y;
+				clone.transform.localScale = scale;
 			}
 		} else {
 			if (shootAt == "x") {
-				float tempValue = transform.position.x - endObject.transform.position.x;
-				{
-					var scale = clone.transform.localScale;
-					scale.x = tempValue;
-					clone.transform.localScale = scale;
-				}
+				var scale = clone.transform.localScale;
+				scale.x = transform.position.x - endObject.transform.position.x;
+				clone.transform.localScale = scale;
 			} else {
-				float tempValue = transform.position.y - endObject.transform.position.y;
-				{
-					var scale = clone.transform.localScale;
-					scale.y = tempValue;
-					clone.transform.localScale = scale;
-				}
+				var scale = clone.transform.localScale;
+				scale.y = transform.position.y - endObject.transform.position.y;
+				clone.transform.localScale = scale;
 			}
 		}
 		

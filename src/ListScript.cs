@@ -70,8 +70,7 @@ public class ListScript : MonoBehaviour
 		IEnumerator enumerator= UnityRuntimeServices.GetEnumerator(dataArray);
 		while (enumerator.MoveNext())
 		{
-			object o;
-			o = enumerator.Current;
+			object o = enumerator.Current;
 			if (!(o is string))
 				o = RuntimeServices.Coerce(o, typeof(string));
 			entry = (string) o;
@@ -84,29 +83,26 @@ public class ListScript : MonoBehaviour
 
 	public virtual LeaderboardItem GetDataFromString(string data)
 	{
-		UnityScript.Lang.Array dataArray = new UnityScript.Lang.Array();
-		dataArray = (UnityScript.Lang.Array) data.Split(new []{('\t')});
-		string Name;
-		string Score;
-		LeaderboardItem LI = default(LeaderboardItem);
-		if (dataArray.length > 1)
+		UnityScript.Lang.Array fields = (UnityScript.Lang.Array) data.Split(new []{('\t')});
+		string name;
+		string score;
+		LeaderboardItem item = null;
+		if (fields.length > 1)
 		{
-			object o;
-			o = dataArray[0];
+			object o = fields[0];
 			if (!(o is string))
 				o = RuntimeServices.Coerce(o, typeof(string));
-			Name = (string) o;
-			object o2;
-			o2 = dataArray[1];
+			name = (string) o;
+			object o2 = fields[1];
 			if (!(o2 is string))
 				o2 = RuntimeServices.Coerce(o2, typeof(string));
-			Score = (string) o2;
-			if (Name.Length > 0 && Score.Length > 0)
+			score = (string) o2;
+			if (name.Length > 0 && score.Length > 0)
 			{
-				LI = new LeaderboardItem(Name, Score);
+				item = new LeaderboardItem(name, score);
 			}
 		}
-		return LI;
+		return item;
 	}
 
 	public virtual Vector3 TopPoint()
@@ -135,8 +131,7 @@ public class ListScript : MonoBehaviour
 			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(entries);
 			while (enumerator2.MoveNext())
 			{
-				object o2;
-				o2 = enumerator2.Current;
+				object o2 = enumerator2.Current;
 				if (!(o2 is LeaderboardItem))
 					o2 = RuntimeServices.Coerce(o2, typeof(LeaderboardItem));
 				item = (LeaderboardItem) o2;
@@ -172,7 +167,6 @@ public class ListScript : MonoBehaviour
 	public virtual string GetScore()
 	{
 		int crystals;
-		crystals = default(int);
 		if (GetMode() == 1)
 		{
 			crystals = PlayerPrefs.GetInt("Lives");

@@ -153,19 +153,13 @@ public class MovingEnemy : MonoBehaviour {
 					// becomes 5.5.
 					go.transform.localScale = new Vector3(0.5f, (pos.y - o.y), 0);
 					if(go.transform.localScale.y > 0) {
-						float test = go.transform.localScale.y - 0.5f;
-						{
-							var scale = go.transform.localScale;
-							scale.y = test;
-							go.transform.localScale = scale;
-						}
+						var scale = go.transform.localScale;
+						scale.y -= 0.5f;
+						go.transform.localScale = scale;
 					} else {
-						float test = go.transform.localScale.y + 0.5f;
-						{
-							var scale = go.transform.localScale;
-							scale.y = test;
-							go.transform.localScale = scale;
-						}
+						var scale = go.transform.localScale;
+						scale.y += 0.5f;
+						go.transform.localScale = scale;
 					}
 					
 				} else {
@@ -173,19 +167,13 @@ public class MovingEnemy : MonoBehaviour {
 					// 6 becomes 6.5.
 					go.transform.localScale = new Vector3((pos.x - o.x), 0.5f, 0);
 					if(go.transform.localScale.x > 0) {
-						float test = go.transform.localScale.x + 0.5f;
-						{
-							var scale = go.transform.localScale;
-							scale.x = test;
-							go.transform.localScale = scale;
-						}
+						var scale = go.transform.localScale;
+						scale.x += 0.5f;
+						go.transform.localScale = scale;
 					} else {
-						float test = go.transform.localScale.x - 0.5f;
-						{
-							var scale = go.transform.localScale;
-							scale.x = test;
-							go.transform.localScale = scale;
-						}
+						var scale = go.transform.localScale;
+						scale.x -= 0.5f;
+						go.transform.localScale = scale;
 					}
 				}
 				
@@ -216,14 +204,14 @@ public class MovingEnemy : MonoBehaviour {
 				// Dots are spaced dotSize * 2 apart, cut to a whole number of at least 1, from o
 				// toward pos either way.
 				for(int i = 0; i <= Mathf.Abs(go.transform.localScale.y); i += Mathf.Max(1, (int)(dotSize * 2))) {
-					GameObject go2 = (GameObject)Instantiate(blackLine, new Vector3(o.x, o.y + i * Mathf.Sign(go.transform.localScale.y), o.z), Quaternion.identity);
+					Instantiate(blackLine, new Vector3(o.x, o.y + i * Mathf.Sign(go.transform.localScale.y), o.z), Quaternion.identity);
 				}
 				// The segment copy only holds the span length; the dots remain.
 				Destroy(go);
 			} else {
 				go.transform.localScale = new Vector3((pos.x - o.x), 0.5f, 0);
 				for(int i = 0; i <= Mathf.Abs(go.transform.localScale.x); i += Mathf.Max(1, (int)(dotSize * 2))) {
-					GameObject go2 = (GameObject)Instantiate(blackLine, new Vector3(o.x + i * Mathf.Sign(go.transform.localScale.x), o.y, o.z), Quaternion.identity);
+					Instantiate(blackLine, new Vector3(o.x + i * Mathf.Sign(go.transform.localScale.x), o.y, o.z), Quaternion.identity);
 				}
 				Destroy(go);
 			}

@@ -21,16 +21,14 @@ public class Portal : MonoBehaviour {
 			currentScale.x = newSize;
 			theHole.transform.localScale = currentScale;
 			
-			newSize = 0.7f;
 			currentScale = theHole.transform.localScale;
 			currentScale.y = newSize;
 			theHole.transform.localScale = currentScale;
 			
 			// Pushes the hole to z = -10 so it draws in front of the portal.
-			var newScale2 = -10; 
-			var currentScale2 = theHole.transform.position;
-			currentScale2.z = newScale2;
-			theHole.transform.position = currentScale2;
+			var position = theHole.transform.position;
+			position.z = -10;
+			theHole.transform.position = position;
 		}
 		
 		if (destroyOnExit){

@@ -9,9 +9,8 @@ public virtual void OnTriggerEnter(Collider other)
 	{
 		// Only height resets, to 40. x and z keep the position of the fall.
 		var respawnPos = 40;
-		var posYY = respawnPos;
 		var pos = other.gameObject.transform.position;
-		pos.y = posYY;
+		pos.y = respawnPos;
 		other.gameObject.transform.position = pos;
 	}
 }

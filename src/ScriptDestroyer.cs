@@ -13,13 +13,13 @@ public virtual void Awake()
 {
 	if(cameraScript)
 	{
-		var script = (AspectUtility)(((gameObject.GetComponent(typeof(AspectUtility))) as AspectUtility));
+		var script = gameObject.GetComponent(typeof(AspectUtility)) as AspectUtility;
 		if(script != null)
 			Destroy(script);
 	}
 	if(gradientScript)
 	{
-		var script = (GradientBackground)(((gameObject.GetComponent(typeof(GradientBackground))) as GradientBackground));
+		var script = gameObject.GetComponent(typeof(GradientBackground)) as GradientBackground;
 		if(script != null)
 			Destroy(script);
 	}

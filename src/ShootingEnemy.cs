@@ -16,11 +16,9 @@ public class ShootingEnemy : MonoBehaviour
 	private bool canShoot;
 	public virtual void Awake() //Awake = Unity
 	{
-		int i = 0;
-		GameObject[] tempArray = bullets;
-		for (i = 0; i < tempArray.Length; i++)
+		for (int i = 0; i < bullets.Length; i++)
 		{
-			tempArray[i].transform.position = transform.position;
+			bullets[i].transform.position = transform.position;
 		}
 	}
 
@@ -88,10 +86,10 @@ public class ShootingEnemy : MonoBehaviour
 
 	public virtual void PlayShootSound()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("AudioController");
-		if (gameObject != null)
+		GameObject audioController = GameObject.FindGameObjectWithTag("AudioController");
+		if (audioController != null)
 		{
-			gameObject.SendMessage("PlayAudioClip", shootSoundIndex);
+			audioController.SendMessage("PlayAudioClip", shootSoundIndex);
 		}
 	}
 
@@ -107,13 +105,11 @@ public class ShootingEnemy : MonoBehaviour
 
 	public virtual GameObject GetClone()
 	{
-		int i = 0;
-		GameObject[] tempArray = bullets;
-		for (i = 0; i < tempArray.Length; i++)
+		for (int i = 0; i < bullets.Length; i++)
 		{
-			if (this.CanUseClone(tempArray[i]))
+			if (this.CanUseClone(bullets[i]))
 			{
-				return tempArray[i];
+				return bullets[i];
 			}
 		}
 		return null;

@@ -23,9 +23,9 @@ public class TutorialScript : MonoBehaviour {
 		else
 		{
 			// Until then the hint follows the Player horizontally, keeping its own y and z.
-			var c = target.transform.position.x;
-			var c2 = transform.position; c2.x = c;
-			transform.position = c2;
+			var position = transform.position;
+			position.x = target.transform.position.x;
+			transform.position = position;
 		}
 	}
 }
