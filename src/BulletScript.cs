@@ -91,9 +91,9 @@ public class BulletScript : MonoBehaviour {
 		canUse = true;        
 	}
 	public virtual void PlayEndSound() {
-		GameObject audio = GameObject.FindGameObjectWithTag("AudioController");
-		if(audio)
-			audio.SendMessage("PlayAudioClip", endSoundIndex);
+		GameObject audioController = GameObject.FindGameObjectWithTag("AudioController");
+		if(audioController)
+			audioController.SendMessage("PlayAudioClip", endSoundIndex);
 	}
 	/// <summary>
 	/// Setting either aim value turns on the impact offset for this bullet until the next

@@ -51,8 +51,8 @@ public class ChangingGroundController : MonoBehaviour {
 		foreach(ChangingGround fundament in first){
 			fundament.ShowStage();
 		}
-		foreach(ChangingGround fundament2 in second){
-			fundament2.ShowStage();
+		foreach(ChangingGround fundament in second){
+			fundament.ShowStage();
 		}
 	}
 

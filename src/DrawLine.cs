@@ -7,47 +7,47 @@ using Object = UnityEngine.Object;
 /// </summary>
 [Serializable]
 public class DrawLine : MonoBehaviour {
-public static void gp(Rect rect)
+public static void Draw(Rect rect)
 {
-	gp(rect, GUI.contentColor, 1f);
+	Draw(rect, GUI.contentColor, 1f);
 }
 
-public static void gp(Rect rect, Color color)
+public static void Draw(Rect rect, Color color)
 {
-	gp(rect, color, 1f);
+	Draw(rect, color, 1f);
 }
 
-public static void gp(Rect rect, float width)
+public static void Draw(Rect rect, float width)
 {
-	gp(rect, GUI.contentColor, width);
+	Draw(rect, GUI.contentColor, width);
 }
 
 /// <summary>
 /// Draws the rect's diagonal, top-left to bottom-right, not its outline.
 /// </summary>
-public static void gp(Rect rect, Color color, float width)
+public static void Draw(Rect rect, Color color, float width)
 {
-	gp(new Vector2(rect.x, rect.y), new Vector2((rect.x + rect.width), (rect.y + rect.height)), color, width);
+	Draw(new Vector2(rect.x, rect.y), new Vector2((rect.x + rect.width), (rect.y + rect.height)), color, width);
 }
 
-public static void gp(Vector2 pointA, Vector2 pointB)
+public static void Draw(Vector2 pointA, Vector2 pointB)
 {
-	gp(pointA, pointB, GUI.contentColor, 1f);
+	Draw(pointA, pointB, GUI.contentColor, 1f);
 }
 
-public static void gp(Vector2 pointA, Vector2 pointB, Color color)
+public static void Draw(Vector2 pointA, Vector2 pointB, Color color)
 {
-	gp(pointA, pointB, color, 1f);
+	Draw(pointA, pointB, color, 1f);
 }
 
-public static void gp(Vector2 pointA, Vector2 pointB, float width)
+public static void Draw(Vector2 pointA, Vector2 pointB, float width)
 {
-	gp(pointA, pointB, GUI.contentColor, width);
+	Draw(pointA, pointB, GUI.contentColor, width);
 }
 
 [NonSerialized]
 public static Texture2D lineTex;
-public static void gp(Vector2 pointA, Vector2 pointB, Color color, float width)
+public static void Draw(Vector2 pointA, Vector2 pointB, Color color, float width)
 {
 	Matrix4x4 matrix = GUI.matrix;
 	// One 1x1 white texture is created lazily and shared by all calls.

@@ -81,9 +81,9 @@ public class FollowShoot : MonoBehaviour {
 		canShoot = true;
 	}
 	public virtual void PlayShootSound() {
-		GameObject audio = GameObject.FindGameObjectWithTag("AudioController");
-		if(audio)
-			audio.SendMessage("PlayAudioClip", shootSoundIndex);
+		GameObject audioController = GameObject.FindGameObjectWithTag("AudioController");
+		if(audioController)
+			audioController.SendMessage("PlayAudioClip", shootSoundIndex);
 	}
 	public virtual bool CanUseClone(GameObject obj) {
 		// A bullet is usable only when its child BulletScript reports canUse; with no script it is

@@ -44,39 +44,39 @@ public class GUIScript : MonoBehaviour
 
 	public virtual Vector3 LoadPosition()
 	{
-		string tagstring = RuntimeServices.op_Addition(gameObject.tag, "X");
-		string tagstring2 = RuntimeServices.op_Addition(gameObject.tag, "Y");
-		string tagstring3 = RuntimeServices.op_Addition(gameObject.tag, "Z");
-		return new Vector3(PlayerPrefs.GetFloat(tagstring), PlayerPrefs.GetFloat(tagstring2), PlayerPrefs.GetFloat(tagstring3));
+		string xKey = RuntimeServices.op_Addition(gameObject.tag, "X");
+		string yKey = RuntimeServices.op_Addition(gameObject.tag, "Y");
+		string zKey = RuntimeServices.op_Addition(gameObject.tag, "Z");
+		return new Vector3(PlayerPrefs.GetFloat(xKey), PlayerPrefs.GetFloat(yKey), PlayerPrefs.GetFloat(zKey));
 	}
 
 	public virtual bool CheckDefaultValues()
 	{
-		string tagstring = RuntimeServices.op_Addition(gameObject.tag, "XDef");
-		string tagstring2 = RuntimeServices.op_Addition(gameObject.tag, "YDef");
-		string tagstring3 = RuntimeServices.op_Addition(gameObject.tag, "ZDef");
-		return (PlayerPrefs.GetFloat(tagstring) > 0 || (PlayerPrefs.GetFloat(tagstring2) > 0 || PlayerPrefs.GetFloat(tagstring3) > 0));
+		string xKey = RuntimeServices.op_Addition(gameObject.tag, "XDef");
+		string yKey = RuntimeServices.op_Addition(gameObject.tag, "YDef");
+		string zKey = RuntimeServices.op_Addition(gameObject.tag, "ZDef");
+		return (PlayerPrefs.GetFloat(xKey) > 0 || (PlayerPrefs.GetFloat(yKey) > 0 || PlayerPrefs.GetFloat(zKey) > 0));
 	}
 
 	public virtual void SetDefaultValues()
 	{
-		string tagstring = RuntimeServices.op_Addition(gameObject.tag, "XDef");
-		string tagstring2 = RuntimeServices.op_Addition(gameObject.tag, "YDef");
-		string tagstring3 = RuntimeServices.op_Addition(gameObject.tag, "ZDef");
-		PlayerPrefs.SetFloat(tagstring, gameObject.transform.position.x);
-		PlayerPrefs.SetFloat(tagstring2, gameObject.transform.position.y);
-		PlayerPrefs.SetFloat(tagstring3, gameObject.transform.position.z);
+		string xKey = RuntimeServices.op_Addition(gameObject.tag, "XDef");
+		string yKey = RuntimeServices.op_Addition(gameObject.tag, "YDef");
+		string zKey = RuntimeServices.op_Addition(gameObject.tag, "ZDef");
+		PlayerPrefs.SetFloat(xKey, gameObject.transform.position.x);
+		PlayerPrefs.SetFloat(yKey, gameObject.transform.position.y);
+		PlayerPrefs.SetFloat(zKey, gameObject.transform.position.z);
 		this.SavePosition();
 	}
 
 	public virtual void SavePosition()
 	{
-		string tagstring = RuntimeServices.op_Addition(gameObject.tag, "X");
-		string tagstring2 = RuntimeServices.op_Addition(gameObject.tag, "Y");
-		string tagstring3 = RuntimeServices.op_Addition(gameObject.tag, "Z");
-		PlayerPrefs.SetFloat(tagstring, gameObject.transform.position.x);
-		PlayerPrefs.SetFloat(tagstring2, gameObject.transform.position.y);
-		PlayerPrefs.SetFloat(tagstring3, gameObject.transform.position.z);
+		string xKey = RuntimeServices.op_Addition(gameObject.tag, "X");
+		string yKey = RuntimeServices.op_Addition(gameObject.tag, "Y");
+		string zKey = RuntimeServices.op_Addition(gameObject.tag, "Z");
+		PlayerPrefs.SetFloat(xKey, gameObject.transform.position.x);
+		PlayerPrefs.SetFloat(yKey, gameObject.transform.position.y);
+		PlayerPrefs.SetFloat(zKey, gameObject.transform.position.z);
 	}
 
 	public virtual bool ShowTouchControls()

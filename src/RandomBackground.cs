@@ -94,16 +94,16 @@ public class RandomBackground : MonoBehaviour {
 		else {
 			
 			var isOkay = false;
-			var result2 = 0;
+			var index = 0;
 			while (!isOkay){
 				// Drawing from 0 to Length*10 and dividing by 10 gives each index an equal chance;
 				// e.g. 3 colours draw 0..29, then 0..2.
-				result2 = Random.Range(0,backgroundColors.Length * 10);
-				result2 /= 10;
+				index = Random.Range(0,backgroundColors.Length * 10);
+				index /= 10;
 				// Loops until a colour is allowed; if none is, this never returns.
-				isOkay = CheckColor(backgroundColors[result2]);	
+				isOkay = CheckColor(backgroundColors[index]);	
 			}
-			result = backgroundColors[result2].color;
+			result = backgroundColors[index].color;
 		}
 
 		

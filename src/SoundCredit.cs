@@ -8,10 +8,10 @@ public class SoundCredit : MonoBehaviour {
 	public string link;
 
 	public virtual void Start (){
-		var txt1 = (TextMesh)GetComponent<TextMesh>();
-		txt1.text = text1;
-		txt1.text += "\n";
-		txt1.text += text2;
+		var textMesh = GetComponent<TextMesh>();
+		textMesh.text = text1;
+		textMesh.text += "\n";
+		textMesh.text += text2;
 	}
 	
 	 

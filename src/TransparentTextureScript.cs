@@ -16,7 +16,7 @@ public virtual void OnGUI()
 {
 	float screenWidth = (Screen.width / 2);
 	float screenHeight = (Screen.height / 2);
-	float precize = (screenWidth / 100);
+	float stripWidth = (screenWidth / 100);
 	float current = 0;
 	float i = 0;
 	for(; (i <= screenWidth); current += 1)
@@ -33,8 +33,8 @@ public virtual void OnGUI()
 		color.a = alpha;
 		GUI.color = color;
 		GUI.depth = drawDepth;
-		GUI.DrawTexture(new Rect(i, 0, precize, Screen.height), blackTexture);
-		i += precize;
+		GUI.DrawTexture(new Rect(i, 0, stripWidth, Screen.height), blackTexture);
+		i += stripWidth;
 	}
 }
 }

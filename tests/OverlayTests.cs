@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>A caller of the GUI line helpers, as a script would call them from OnGUI.</summary>
 public class LineUser : MonoBehaviour
 {
-	public void OnGUI() => DrawLine.gp(new Vector2(10, 10), new Vector2(110, 10), Color.red, 3);
+	public void OnGUI() => DrawLine.Draw(new Vector2(10, 10), new Vector2(110, 10), Color.red, 3);
 }
 
 public class OverlayTests
