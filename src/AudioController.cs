@@ -9,9 +9,9 @@ public class AudioController : MonoBehaviour {
 		// Audio types 4 and 1 mute effects; any other value, including an unset key, plays the
 		// clip.
 		switch(LoadAudioTyp()){
-			case 4:
+			case (int)AudioTyp.Silence:
 				break;
-			case 1:
+			case (int)AudioTyp.MusicOnly:
 				break;
 			default:
 				// Out-of-range indices are ignored, but a negative index is not checked.

@@ -485,7 +485,7 @@ public class Button : MonoBehaviour
     public virtual System.Collections.IEnumerator LoadControlSettings()
     {
         // AudioTyp values 4 and 1 mute the button sound. PlaySound uses the same rule.
-        if (LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+        if (LoadAudioTyp() != (int)AudioTyp.Silence && LoadAudioTyp() != (int)AudioTyp.MusicOnly)
             audio.PlayOneShot(buttonSound);
         Camera.main.SendMessage("fadeOut");
         // This wait matches the camera fade-out before the scene is replaced. LoadLevel and
@@ -629,7 +629,7 @@ public class Button : MonoBehaviour
 
     public virtual void PlaySound()
     {
-        if (LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+        if (LoadAudioTyp() != (int)AudioTyp.Silence && LoadAudioTyp() != (int)AudioTyp.MusicOnly)
             audio.PlayOneShot(buttonSound);
     }
 

@@ -9,7 +9,7 @@ public class InitValues : MonoBehaviour {
 		// First-run defaults are written once; the InitValues flag prevents overwriting later.
 		// DeleteAll elsewhere clears it, so they come back after that.
 		if (PlayerPrefs.GetInt("InitValues") != 1){
-			PlayerPrefs.SetInt("AudioTyp", 2);
+			PlayerPrefs.SetInt("AudioTyp", (int)AudioTyp.MusicAndEffects);
 			PlayerPrefs.SetInt("GameCompleted", 0);
 			PlayerPrefs.SetInt("InitValues", 1);
 			

@@ -230,13 +230,13 @@ public class MouseScript : MonoBehaviour {
 			}
 			
 			// Labels read the stored value, so they show only modes saved through SaveAudioTyp.
-			if(LoadAudioTyp() == 2) {
+			if(LoadAudioTyp() == (int)AudioTyp.MusicAndEffects) {
 				GUI.Label(currentPos, "Music + FX", guiStyle);
-			} else if(LoadAudioTyp() == 1){
+			} else if(LoadAudioTyp() == (int)AudioTyp.MusicOnly){
 				GUI.Label(currentPos, "Music", guiStyle);
-			} else if(LoadAudioTyp() == 3){
+			} else if(LoadAudioTyp() == (int)AudioTyp.EffectsOnly){
 				GUI.Label(currentPos, "FX", guiStyle);
-			} else if(LoadAudioTyp() == 4){
+			} else if(LoadAudioTyp() == (int)AudioTyp.Silence){
 				GUI.Label(currentPos, "Silence", guiStyle);
 			} 
 		}

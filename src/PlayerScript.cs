@@ -200,19 +200,19 @@ public class PlayerScript : MonoBehaviour
 			AudioTyp audioTyp = (AudioTyp)LoadAudioTyp();
 			if (audioTyp == AudioTyp.MusicAndEffects)
 			{
-				PlayerPrefs.SetInt("AudioTyp", 1);
+				PlayerPrefs.SetInt("AudioTyp", (int)AudioTyp.MusicOnly);
 			}
 			else if (audioTyp == AudioTyp.MusicOnly)
 			{
-				PlayerPrefs.SetInt("AudioTyp", 3);
+				PlayerPrefs.SetInt("AudioTyp", (int)AudioTyp.EffectsOnly);
 			}
 			else if (audioTyp == AudioTyp.EffectsOnly)
 			{
-				PlayerPrefs.SetInt("AudioTyp", 4);
+				PlayerPrefs.SetInt("AudioTyp", (int)AudioTyp.Silence);
 			}
 			else if (audioTyp == AudioTyp.Silence)
 			{
-				PlayerPrefs.SetInt("AudioTyp", 2);
+				PlayerPrefs.SetInt("AudioTyp", (int)AudioTyp.MusicAndEffects);
 			}
 		}
 		// Restart counts as a death through ReloadLevel, so it costs a life in classic mode. It is
@@ -491,7 +491,7 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void PlayJumpSound()
 	{
-		if (sounds.jumpSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+		if (sounds.jumpSound && LoadAudioTyp() != (int)AudioTyp.Silence && LoadAudioTyp() != (int)AudioTyp.MusicOnly)
 		{
 			SetSoundEffect(SoundEffect.JumpSound);
 		}
@@ -499,7 +499,7 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void PlayLandSound()
 	{
-		if (sounds.landSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+		if (sounds.landSound && LoadAudioTyp() != (int)AudioTyp.Silence && LoadAudioTyp() != (int)AudioTyp.MusicOnly)
 		{
 			SetSoundEffect(SoundEffect.LandSound);
 		}
@@ -519,7 +519,7 @@ public class PlayerScript : MonoBehaviour
 		{
 			CountDeathsUp();
 			CountLivesDown();
-			if (sounds.deathSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+			if (sounds.deathSound && LoadAudioTyp() != (int)AudioTyp.Silence && LoadAudioTyp() != (int)AudioTyp.MusicOnly)
 			{
 				SetSoundEffect(SoundEffect.DeathSound);
 			}
@@ -676,7 +676,7 @@ public class PlayerScript : MonoBehaviour
 		GameObject finishedObject = new GameObject();
 		finishedObject.tag = "Finished";
 		SaveTime();
-		if (sounds.finishSound && LoadAudioTyp() != 4 && LoadAudioTyp() != 1)
+		if (sounds.finishSound && LoadAudioTyp() != (int)AudioTyp.Silence && LoadAudioTyp() != (int)AudioTyp.MusicOnly)
 		{
 			SetSoundEffect(SoundEffect.FinishSound);
 		}
