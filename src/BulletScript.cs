@@ -15,11 +15,11 @@ public class BulletScript : MonoBehaviour {
 	[HideInInspector]
 	public bool canUse = true;
 	
-	//Unity降影片BUG, 在這需要加上Start()不然user看不到canUse
+	// Works around a Unity bug: without this Start() the user would not see canUse.
 	public virtual void Start () {
 		canUse = true;    
 	}
-	//實際上初始化的地方
+	// The real initialisation happens here.
 	public virtual void CustomStart() {
 		shootAt = string.Empty;
 		shootPositive = false;

@@ -20,8 +20,8 @@ public class BackgroundChange : MonoBehaviour
     {
         // colors must hold at least one entry, because Range(0, Length) with an upper bound that
         // is excluded picks an index into it.
-        int num = UnityEngine.Random.Range(0, colors.Length);
-        return colors[num];
+        int index = UnityEngine.Random.Range(0, colors.Length);
+        return colors[index];
     }
 
     public virtual void ChangeColor()

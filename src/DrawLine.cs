@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// GUI line helpers. Call them only from OnGUI, since they use GUI.matrix and GUI.color.

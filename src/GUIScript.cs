@@ -8,7 +8,7 @@ public class GUIScript : MonoBehaviour
 
 	public bool shouldDestroy = true;
 	public bool destroyAlways;
-	public virtual void Start() //Start = Unity
+	public virtual void Start()
 	{
 		if (ShowTouchControls())
 		{

@@ -16,7 +16,7 @@ string secretKey = "mySecretKey";
 	public ListScript list;
 	public bool wasRetro;
 
-	public virtual void Start() //Start = Unity
+	public virtual void Start()
 	{
 		if (getScoresAtLaunch)
 		{

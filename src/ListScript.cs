@@ -38,7 +38,7 @@ public class ListScript : MonoBehaviour
 	private UnityScript.Lang.Array dataArray;
 	private UnityScript.Lang.Array entries;
 	private bool showLeaderboard;
-	public virtual void Start() //Start = Unity
+	public virtual void Start()
 	{
 		dataArray = new UnityScript.Lang.Array();
 		entries = new UnityScript.Lang.Array();
@@ -120,7 +120,7 @@ public class ListScript : MonoBehaviour
 		return (PlayerPrefs.GetInt("FromMenu") == 1);
 	}
 
-	public virtual void OnGUI() //OnGUI = Unity
+	public virtual void OnGUI()
 	{
 		if (showLeaderboard && !showLoadingText)
 		{

@@ -14,7 +14,7 @@ public class ShootingEnemy : MonoBehaviour
 	public string shootAt = "x";
 	public bool shootPositive = true;
 	private bool canShoot;
-	public virtual void Awake() //Awake = Unity
+	public virtual void Awake()
 	{
 		for (int i = 0; i < bullets.Length; i++)
 		{
@@ -22,7 +22,7 @@ public class ShootingEnemy : MonoBehaviour
 		}
 	}
 
-	public virtual IEnumerator Start() //Start = Unity
+	public virtual IEnumerator Start()
 	{
 		if (startDelay > 0)
 		{
@@ -31,7 +31,7 @@ public class ShootingEnemy : MonoBehaviour
 		canShoot = true;
 	}
 
-	public virtual void LateUpdate() //LateUpdate = Unity
+	public virtual void LateUpdate()
 	{
 		if (!canShoot)
 		{

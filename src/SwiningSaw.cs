@@ -6,7 +6,7 @@ public class SwiningSaw : MonoBehaviour
 {
 
 	public float rotation = 50;
-	public virtual void Start() //Start = Unity
+	public virtual void Start()
 	{
 		iTween.RotateBy(gameObject, iTween.Hash(new object[]
 		{

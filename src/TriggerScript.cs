@@ -9,7 +9,7 @@ public class TriggerScript : MonoBehaviour
 	public float targetY;
 	public float animationTime = 1;
 	private bool activated;
-	public virtual void OnTriggerEnter(Collider other) //OnTriggerEnter = Unity
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (!enemy)
 		{
