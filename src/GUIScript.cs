@@ -15,7 +15,7 @@ public class GUIScript : MonoBehaviour
 			guiTexture.enabled = true;
 			if (destroyAlways)
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(gameObject);
 			}
 			else if (CheckDefaultValues())
 			{
@@ -31,7 +31,7 @@ public class GUIScript : MonoBehaviour
 			guiTexture.enabled = false;
 			if ((shouldDestroy || destroyAlways))
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
